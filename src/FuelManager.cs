@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Fuel pickup: spins, and hides once below the death zone.
+/// </summary>
+public class FuelManager : MonoBehaviour {
+
+    public float rotateSpeed;
+    public Vector3 RotationVector;
+    public Transform ObjectToRotate;
+
+    void Update()
+    {
+        ObjectToRotate.Rotate(RotationVector * rotateSpeed * Time.deltaTime);
+        if (transform.position.y < ApplicationManager.instance.DeathZoneScript.transform.position.y)
+        {
+            DeactivateObject();
+        }
+    }
+
+    private void Start()
+    {
+        RotationVector = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f));
+    }
+
+    /// <summary>
+    /// Plays the fuel effect, then hides the object for reuse.
+    /// </summary>
+    public void Destroy()
+    {
+        ApplicationManager.instance.CreateFx(transform.position, ApplicationManager.FxPool.Fuel, Vector3.one);
+        DeactivateObject();
+    }
+
+    public void DeactivateObject()
+    {
+        gameObject.SetActive(false);
+    }
+}

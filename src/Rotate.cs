@@ -1,0 +1,19 @@
+using UnityEngine;
+
+
+public class Rotate : MonoBehaviour {
+
+    private Vector3 angle;
+
+    // Use this for initialization
+    void Start () {
+        angle = transform.eulerAngles;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        // Spins 100 degrees per second about y; at 50 fps that is 2 degrees a frame.
+        angle.y += Time.deltaTime * 100;
+        transform.eulerAngles = angle;
+	}
+}

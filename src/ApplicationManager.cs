@@ -7,8 +7,6 @@ using UnityEngine.Analytics;
 using UnityEngine.Events;
 using EZObjectPools;
 using DG.Tweening;
-using Equalizer29;
-using com.adjust.sdk;
 using com.appsflyer;
 
 
@@ -54,6 +52,9 @@ public class ApplicationManager : MonoBehaviour
 
 	//Camera
 	public CameraManager CameraManagerScript;
+
+    //Sky
+    public SkyManager SkyManagerScript;
 
     //In app purchasing 
     [SerializeField]
@@ -682,7 +683,7 @@ public class ApplicationManager : MonoBehaviour
         playerScript.transform.position = Vector3.up;
         playerScript.DesactivateSling();
 
-        playerScript.OrbitingPlanet = planetGeneratorScript.GenerateAPlanet();
+        playerScript.OrbitingPlanet = planetGeneratorScript.GenerateAPlanet(Vector3.zero);
 
         planetGeneratorScript.GeneratePlanetsAtPosition(20, 50, playerScript.transform.position + Vector3.up * 10);
 
@@ -693,6 +694,8 @@ public class ApplicationManager : MonoBehaviour
         playerScript.GameInitialisation();
         BeaconsManagerScript.CreateBeacon();
 		CameraManagerScript.GameInitialisation();
+        SkyManagerScript.Target = playerScript.transform;
+        SkyManagerScript.Init();
         deathZoneScript.GameInitialisation();
 
         uiManagerScript.speedTimer = 1;

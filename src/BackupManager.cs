@@ -2,8 +2,6 @@ using UnityEngine;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Linq;
-using SkinEnum = ShopManager.Skins;
-using CrystalEnum = GemPool.Color;
 
 public class BackupManager : MonoBehaviour
 {

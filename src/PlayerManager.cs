@@ -653,12 +653,14 @@ public class PlayerManager : MonoBehaviour
             if (other.tag == "Fuel")
             {
                 GainFuel(FuelGain);
+                GameMenu.instance.CollectibleTrigger(other.transform.position, 0);
                 other.GetComponent<FuelManager>().Destroy();
             }
 
             if(other.tag == "Currency")
             {
                 ApplicationManager.instance.CurrencyUp(1);
+                GameMenu.instance.CollectibleTrigger(other.transform.position, 1);
                 ApplicationManager.instance.ScoreUp(10);
                 ApplicationManager.instance.CurrencyCollected++;
                 ApplicationManager.instance.totalCurrencyCollected++;

@@ -140,7 +140,7 @@ public class ShopManager: MonoBehaviour
         if (SkinUnlocked.Contains(ID))
         {
             SkinSelected = ID;
-            ApplicationManager.instance.UiManagerScript.SelectFeedback(ShopIndex);
+            ApplicationManager.instance.UiManagerScript.SelectFeedback(ShopIndex, false);
             ApplicationManager.instance.UiManagerScript.DisapearAllButtons();
         }
         else
@@ -186,7 +186,7 @@ public class ShopManager: MonoBehaviour
         {
             UnlockSkin(ActualSkinSelected);// Unlock skin
             SkinSelected = ActualSkinSelected;
-            ApplicationManager.instance.UiManagerScript.SelectFeedback(ShopIndex);
+            ApplicationManager.instance.UiManagerScript.SelectFeedback(ShopIndex, false);
             ApplicationManager.instance.UiManagerScript.SSM_UnlockSkinVideoContainer.gameObject.SetActive(false);
         }
     }
@@ -312,7 +312,7 @@ public class ShopManager: MonoBehaviour
 
         // The skin on display is now owned, so it becomes the confirmed selection.
         SkinSelected = ActualSkinSelected;
-        ApplicationManager.instance.UiManagerScript.SelectFeedback(GetPlaceInList(SkinSelected));
+        ApplicationManager.instance.UiManagerScript.SelectFeedback(GetPlaceInList(SkinSelected), false);
         ApplicationManager.instance.UiManagerScript.SSM_UnlockPackContainer.gameObject.SetActive(false);
         BackupManager.Save();
     }

@@ -469,6 +469,7 @@ public class UiManager : MonoBehaviour
 				HarvestTimerText.gameObject.SetActive(false);
 				MM_RewardDailyButton.interactable = true;
 				HarvestIcon.transform.localScale = Vector3.one;
+				TweenHarvest();
 			}
 		}
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -611,10 +612,22 @@ public class UiManager : MonoBehaviour
 
 	private void MM_AdsEnabled()
 	{
+		if (ApplicationManager.instance.NoAdsValue)
+		{
+			ApplicationManager.instance.NoAdsValue = false;
+			RepositionUI();
+			BackupManager.Save();
+		}
 	}
 
 	public void MM_AdsDisabled()
 	{
+		if (!ApplicationManager.instance.NoAdsValue)
+		{
+			ApplicationManager.instance.NoAdsValue = true;
+			RepositionUI();
+			BackupManager.Save();
+		}
 	}
 
 	private void MM_OpenLeaderBoard()
@@ -1629,6 +1642,11 @@ public class UiManager : MonoBehaviour
 
 	private void CheckIfInterstitial()
 	{
+		if (!ApplicationManager.instance.NoAdsValue && XMediateManager.Instance.IsFullscreenLoaded && TimeFromLastShownAd >= TimeBetweenIntersticials)
+		{
+			TimeFromLastShownAd = 0f;
+			XMediateManager.Instance.fullscreenView.Show();
+		}
 	}
 
 	private void HideNoobText()

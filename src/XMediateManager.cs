@@ -56,30 +56,72 @@ public class XMediateManager : MonoBehaviour
 
     public void RequestRewardedVideo()
     {
-        
+        if (rwdVideoView == null)
+        {
+            rwdVideoView = XMediate.createRewardedAdView();
+            rwdVideoView.OnRwdVideoLoaded += HandleRwdVideoLoaded;
+            rwdVideoView.OnRwdVideoFailedToLoad += HandleRwdVideoFailedToLoad;
+            rwdVideoView.OnRwdVideoOpened += HandleRwdVideoOpened;
+            rwdVideoView.OnRwdVideoStartedPlaying += HandleRwdVideoStartedPlaying;
+            rwdVideoView.OnRwdVideoFailedToPlay += HandleRwdVideoFailedToPlay;
+            rwdVideoView.OnRwdVideoClicked += HandleRwdVideoClicked;
+            rwdVideoView.OnRwdVideoComplete += HandleRwdVideoComplete;
+            rwdVideoView.OnRwdVideoClosed += HandleRwdVideoClosed;
+            rwdVideoView.OnRwdVideoLeftApplication += HandleRwdVideoLeftApplication;
+            rwdVideoView.OnRwdVideoExpiring += HandleRwdVideoExpiring;
+        }
+        LoadAVideoAd();
     }
 
 
     public void RequestFullScreen()
     {
-
+        if (fullscreenView == null)
+        {
+            fullscreenView = XMediate.createFullscreenAdView();
+            fullscreenView.OnFullscreenAdLoaded += HandleFullscreenLoaded;
+            fullscreenView.OnFullscreenAdFailedToLoad += HandleFullscreenFailedToLoad;
+            fullscreenView.OnFullscreenAdShown += HandleFullscreenShown;
+            fullscreenView.OnFullscreenAdStartedPlaying += HandleFullscreenStartedPlaying;
+            fullscreenView.OnFullscreenAdFailedToPlay += HandleFullscreenFailedToPlay;
+            fullscreenView.OnFullscreenAdClicked += HandleFullscreenClicked;
+            fullscreenView.OnFullscreenAdComplete += HandleFullscreenComplete;
+            fullscreenView.OnFullscreenAdDismissed += HandleFullscreenDismissed;
+            fullscreenView.OnFullscreenAdLeftApplication += HandleFullscreenLeftApplication;
+            fullscreenView.OnFullscreenAdExpiring += HandleFullscreenExpiring;
+        }
+        IsFullscreenLoaded = false;
+        fullscreenView.LoadAd(new XmAdSettings());
     }
 
     public void RequestBanner()
     {
-       
+        if (banner == null)
+        {
+            banner = XMediate.createBannerAdView(XmBannerType.BANNER, AdPosition.BOTTOM);
+            banner.OnBannerLoaded += HandleBannerLoaded;
+            banner.OnBannerFailedToLoad += HandleBannerFailedToLoad;
+            banner.OnBannerExpanded += HandleBannerExpanded;
+            banner.OnBannerClicked += HandleBannerClicked;
+            banner.OnBannerCollapsed += HandleBannerCollapsed;
+            banner.OnLeaveApplication += HandleBannerLeftApplication;
+        }
+        IsBannerLoaded = false;
+        banner.LoadAd(new XmAdSettings());
     }
 
 
 
     public void HandleBannerLoaded()
     {
-        
+        IsBannerLoaded = true;
+        ApplicationManager.instance.UiManagerScript.OnBannerLoaded();
     }
 
     public void HandleBannerFailedToLoad(string errorCode)
     {
-     
+        IsBannerLoaded = false;
+        StartCoroutine(WaitBeforeLoadingBanner());
     }
 
     /// <summary>
@@ -100,7 +142,7 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleBannerClicked()
     {
-       
+        ApplicationManager.instance.UiManagerScript.OnBannerClicked();
     }
 
     public void HandleBannerCollapsed()
@@ -116,7 +158,10 @@ public class XMediateManager : MonoBehaviour
 
     public void LoadBannerAd()
     {
-        
+        if (banner != null && !IsBannerLoaded)
+        {
+            banner.LoadAd(new XmAdSettings());
+        }
     }
 
 
@@ -124,12 +169,13 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleFullscreenLoaded()
     {
-      
+        IsFullscreenLoaded = true;
     }
 
     public void HandleFullscreenFailedToLoad(string errorCode)
     {
-        
+        IsFullscreenLoaded = false;
+        StartCoroutine(WaitBeforeLoadingInterstitial());
     }
 
     /// <summary>
@@ -145,12 +191,16 @@ public class XMediateManager : MonoBehaviour
 
     public void LoadFullScreenAd()
     {
-        
+        if (fullscreenView != null && !IsFullscreenLoaded)
+        {
+            fullscreenView.LoadAd(new XmAdSettings());
+        }
     }
 
     public void HandleFullscreenShown()
     {
-      
+        IsFullscreenLoaded = false;
+        ApplicationManager.instance.UiManagerScript.OnInterstitialShown();
     }
 
     public void HandleFullscreenStartedPlaying()
@@ -160,12 +210,13 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleFullscreenFailedToPlay(string errorCode)
     {
-       
+        IsFullscreenLoaded = false;
+        StartCoroutine(WaitBeforeLoadingInterstitial());
     }
 
     public void HandleFullscreenClicked()
     {
-      
+        ApplicationManager.instance.UiManagerScript.OnInterstitialClicked();
     }
 
     public void HandleFullscreenComplete()
@@ -174,7 +225,7 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleFullscreenDismissed()
     {
-        
+        StartCoroutine(WaitBeforeLoadingInterstitial());
     }
 
     public void HandleFullscreenLeftApplication()
@@ -184,19 +235,21 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleFullscreenExpiring()
     {
-
+        IsFullscreenLoaded = false;
+        StartCoroutine(WaitBeforeLoadingInterstitial());
     }
 
 
 
     public void HandleRwdVideoLoaded()
     {
-      
+        IsRwdVideoLoaded = true;
     }
 
     public void HandleRwdVideoFailedToLoad(string errorCode)
     {
-        
+        IsRwdVideoLoaded = false;
+        StartCoroutine(WaitBeforeLoadingRewardedVideo());
     }
 
     /// <summary>
@@ -212,36 +265,40 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleRwdVideoOpened()
     {
-        
+        IsRwdVideoLoaded = false;
     }
 
     public void HandleRwdVideoStartedPlaying()
     {
-      
+        ApplicationManager.instance.UiManagerScript.RewardedVideoStart();
     }
 
     public void HandleRwdVideoFailedToPlay(string errorCode)
     {
-       
+        IsRwdVideoLoaded = false;
+        ApplicationManager.instance.UiManagerScript.OnRewardError(errorCode);
+        StartCoroutine(WaitBeforeLoadingRewardedVideo());
     }
 
     public void HandleRwdVideoClicked()
     {
-       
+        ApplicationManager.instance.UiManagerScript.OnRewardClicked();
     }
 
     public void HandleRwdVideoComplete()
     {
-       
+        ApplicationManager.instance.UiManagerScript.OnRewardComplete();
     }
 
     public void HandleRwdVideoClosed()
     {
-       
+        ApplicationManager.instance.UiManagerScript.OnRewardVideoClosed();
+        StartCoroutine(WaitBeforeLoadingRewardedVideo());
     }
 
     public void LoadAVideoAd(){
-       
+        IsRwdVideoLoaded = false;
+        rwdVideoView.LoadAd(new XmAdSettings());
     }
 
     public void HandleRwdVideoLeftApplication()
@@ -251,6 +308,7 @@ public class XMediateManager : MonoBehaviour
 
     public void HandleRwdVideoExpiring()
     {
-      
+        IsRwdVideoLoaded = false;
+        StartCoroutine(WaitBeforeLoadingRewardedVideo());
     }
 }

@@ -207,9 +207,9 @@ public class GameHost
             {
                 Console.WriteLine("  " + g.name + ": " + text.text);
             }
-            else if (image != null && image.fillAmount < 1f)
+            else if (image != null && image.enabled && (image.fillAmount < 1f || image.sprite != null && image.sprite.name != "Blank"))
             {
-                Console.WriteLine("  " + g.name + " fill " + F(image.fillAmount));
+                Console.WriteLine("  " + g.name + (image.sprite != null && image.sprite.name != "Blank" ? " <" + image.sprite.name + ">" : "") + (image.fillAmount < 1f ? " fill " + F(image.fillAmount) : ""));
             }
             List(g.transform);
         }

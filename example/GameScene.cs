@@ -190,7 +190,7 @@ public static class GameScene
         Btns(holder, "MM_RestorePurchase MM_DisableAds MM_EnableAds", false);
         Text playText = Txt("MM_PlayText", named["MM_PlayButton"], "Tap to play");
         Set(playText.gameObject.AddComponent<BlinkingUIAnimation>(), "text", playText);
-        Img("HarvestIcon", named["MM_RewardDailyButton"]);
+        Img("HarvestIcon", named["MM_RewardDailyButton"]).sprite = Art("Gift", 1);
         Txt("HarvestTimerText", named["MM_RewardDailyButton"], "", false);
         Txt("MM_NoAdPrice", named["MM_NoAd"], "-");
         GameObject settings = Ui("SettingMenu", mm, false);
@@ -264,8 +264,8 @@ public static class GameScene
         unlock = Ui("SSM_UnlockPackContainer", ssm, false);
         Btn("SSM_UnlockPackButton", unlock);
         Txts(unlock, "SSM_UnlockPackText SSM_UnlockPackNameText", "");
-        Img("SelectionFeedBack", ssm);
-        Img("SelectionFeedBackPack", ssm, false);
+        Img("SelectionFeedBack", ssm).sprite = Art("Selected", 1);
+        Img("SelectionFeedBackPack", ssm, false).sprite = Art("PackSelected", 1);
 
         GameObject nm = Ui("NotificationMenu", canvas, false);
         Img("NotificationFond", nm);
@@ -465,6 +465,7 @@ public static class GameScene
     {
         GameObject g = Go("DeathZone", prefabs);
         g.tag = "DeathZone";
+        g.transform.position = new Vector3(0, -15, 0);
         BoxCollider2D box = g.AddComponent<BoxCollider2D>();
         box.isTrigger = true;
         box.size = new Vector2(1000, 200);

@@ -1,0 +1,198 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunTests : GameTest
+{
+    [Fact]
+    public void PlayLaunchesAndTheThrustersTurnTheCraftWhileFuelDrains()
+    {
+        Start();
+        PlayFor(0.3f);
+        Assert.True(App.GameOn);
+        Assert.False(Player.Orbiting);
+        Assert.True(App.ScoreActual > 0);
+
+        Vector3 heading = Player.MovementDirection;
+        Run("press right", "wait 0.5");
+        Assert.True(Vector3.Angle(heading, Player.MovementDirection) > 10);
+        Assert.True(App.JetPackSlider.fillAmount < 1);
+
+        Run("release");
+        heading = Player.MovementDirection;
+        Host.Wait(2);
+        Assert.True(Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet") > 5);
+    }
+
+    [Fact]
+    public void ATapOnTheUiDoesNotLaunchButATapOutsideDoes()
+    {
+        Start();
+        Run("click MM_PlayButton");
+        Host.Wait(1);
+        Player.OrbitingPlanet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
+        Player.SetPlayerOnPlanetSurface(Player.OrbitingPlanet.transform.position);
+        Run("click GM_PauseButton", "click GM_PauseButton");
+        Assert.True(Player.Orbiting);
+        Run("tap left");
+        Assert.False(Player.Orbiting);
+    }
+
+    [Fact]
+    public void LandingsArePerfectWhenTangentAndBadWhenHeadOn()
+    {
+        Start();
+        PlayFor(0.5f);
+        PlanetManager planet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
+
+        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 1.2f;
+        Set(Player, "movementDirection", Vector3.up);
+        Player.OrbitingPlanet = planet;
+        Call(Player, "LandingToPlanet");
+        Assert.True((bool)Get(Player, "PerfectLanding"));
+        Assert.Equal(1.5f * planet.Size, Vector3.Distance(Player.transform.position, planet.transform.position), 3);
+
+        Player.LaunchFromPlanet();
+        Set(Player, "BoostActual", 1f);
+        Set(Player, "movementDirection", Vector3.left);
+        Player.transform.position = planet.transform.position + Vector3.right * planet.Size;
+        Player.OrbitingPlanet = planet;
+        Call(Player, "LandingToPlanet");
+        Assert.False((bool)Get(Player, "PerfectLanding"));
+        Assert.Equal(0f, (float)Get(Player, "BoostActual"));
+        Assert.Equal(Player.PlayerSpeedConstante, Player.MovementSpeedActual);
+    }
+
+    [Fact]
+    public void AFullChargeSlingshotsWithTheBoostAndAShortOneDoesNot()
+    {
+        Start();
+        PlayFor(0.5f);
+        PlanetManager planet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
+        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 2;
+        Set(Player, "movementDirection", Vector3.up);
+        Player.OrbitingPlanet = planet;
+        Call(Player, "LandingToPlanet");
+        Set(Player, "AngleAccumulated", 360f);
+        Player.LaunchFromPlanet();
+        Assert.Equal((float)Get(Player, "PerfectBoost"), (float)Get(Player, "BoostActual"), 1);
+
+        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 2;
+        Set(Player, "movementDirection", Vector3.up);
+        Set(Player, "BoostActual", 0f);
+        Player.OrbitingPlanet = planet;
+        Call(Player, "LandingToPlanet");
+        Set(Player, "AngleAccumulated", 100f);
+        Player.LaunchFromPlanet();
+        Assert.Equal(0f, (float)Get(Player, "BoostActual"));
+    }
+
+    [Fact]
+    public void FuelStaysBetweenEmptyAndFull()
+    {
+        Start();
+        PlayFor(0.2f);
+        Player.ConsumeFuel(5);
+        Assert.Equal(0f, (float)Get(Player, "FuelReserve"));
+        Player.GainFuel(5);
+        Assert.Equal(1f, (float)Get(Player, "FuelReserve"));
+        Host.Wait(0.5f);
+        Assert.Equal(1f, App.JetPackSlider.fillAmount);
+    }
+
+    [Fact]
+    public void PickupsGiveFuelCrystalsScoreAndBoost()
+    {
+        Start();
+        PlayFor(0.3f);
+        Player.ConsumeFuel(0.5f);
+        BringToCraft("Fuel");
+        Engine.Frame();
+        Assert.Equal(0.8f, (float)Get(Player, "FuelReserve"), 3);
+
+        float score = App.ScoreActual;
+        BringToCraft("Currency");
+        Engine.Frame();
+        Assert.Equal(1, App.SoftCurrency);
+        Assert.True(App.ScoreActual >= score + 10);
+
+        GameObject star = BringToCraft("Collectible");
+        Host.Wait(1);
+        Assert.False(star.activeSelf);
+        Assert.Equal(1, App.starCollected);
+
+        GameObject meteor = BringToCraft("Meteor");
+        Engine.Frame();
+        Assert.False(meteor.activeSelf);
+    }
+
+    [Fact]
+    public void AReachedBeaconRepelsTheZoneRaisesTheLevelAndRefuels()
+    {
+        Start();
+        PlayFor(0.3f);
+        Player.ConsumeFuel(0.9f);
+        float zone = App.DeathZoneScript.transform.position.y;
+        float speedMax = App.DeathZoneScript.ActualSpeedMax;
+        BringToCraft("Beacon");
+        Engine.Frame();
+        Assert.Equal(2, App.BeaconsManagerScript.ActualLevel);
+        Assert.True(App.BeaconOn);
+        Assert.Equal(1f, (float)Get(Player, "FuelReserve"));
+        Assert.True(App.DeathZoneScript.ActualSpeedMax > speedMax);
+        Host.Wait(2);
+        Assert.True(App.DeathZoneScript.transform.position.y < zone);
+        Assert.False(App.BeaconOn);
+        Assert.Equal(1, App.satelliteOrbited);
+    }
+
+    [Fact]
+    public void AMissedBeaconIsReplacedAndTheLevelStillRises()
+    {
+        Start();
+        PlayFor(0.3f);
+        GameObject beacon = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Beacon");
+        beacon.transform.position = App.DeathZoneScript.transform.position + Vector3.down;
+        Engine.Frame();
+        Assert.Equal(2, App.BeaconsManagerScript.ActualLevel);
+        Assert.Single(Engine.Objects, o => o.activeInHierarchy && o.tag == "Beacon" && !o.GetComponent<PlanetManager>().BeaconDesactivate);
+    }
+
+    [Fact]
+    public void NothingIsGeneratedBelowTheZone()
+    {
+        Start();
+        PlayFor(0.3f);
+        int planets = Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet");
+        App.PlanetGeneratorScript.GeneratePlanetsAtPosition(5, 10, App.DeathZoneScript.transform.position + Vector3.down * 50);
+        Assert.Equal(planets, Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet"));
+    }
+
+    [Fact]
+    public void TheZoneSlowsNearTheCraftAndCatchesUpFromFarBehind()
+    {
+        Start();
+        PlayFor(0.3f);
+        DeathZoneManager zone = App.DeathZoneScript;
+        zone.transform.position = new Vector3(zone.transform.position.x, Player.transform.position.y - 10);
+        Engine.Frame();
+        Assert.InRange((float)Get(zone, "DistanceSpeedModifier"), 0.5f, 0.55f);
+
+        zone.transform.position = new Vector3(zone.transform.position.x, Player.transform.position.y - 500);
+        Engine.Frame();
+        Assert.True(Player.transform.position.y - zone.transform.position.y <= zone.OutOfVisionDistance + 1);
+    }
+
+    [Fact]
+    public void TheCameraAndTheSkyFollowTheCraft()
+    {
+        Start();
+        PlayFor(0.3f);
+        Transform rig = App.CameraManagerScript.CameraParent;
+        SkyManager sky = App.SkyManagerScript;
+        Player.transform.position += Vector3.up * 100;
+        Host.Wait(2);
+        Assert.True(rig.position.y > 50);
+        Assert.True(sky.transform.position.y > 50);
+    }
+}

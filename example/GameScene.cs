@@ -79,10 +79,10 @@ public static class GameScene
         return t;
     }
 
-    static Image Img(string name, GameObject parent, bool active = true)
+    static Image Img(string name, GameObject parent, bool active = true, string art = null)
     {
         Image i = Ui(name, parent, active).AddComponent<Image>();
-        i.sprite = blank;
+        i.sprite = art == null ? blank : Art(art, 1);
         return i;
     }
 
@@ -190,7 +190,7 @@ public static class GameScene
         Btns(holder, "MM_RestorePurchase MM_DisableAds MM_EnableAds", false);
         Text playText = Txt("MM_PlayText", named["MM_PlayButton"], "Tap to play");
         Set(playText.gameObject.AddComponent<BlinkingUIAnimation>(), "text", playText);
-        Img("HarvestIcon", named["MM_RewardDailyButton"]).sprite = Art("Gift", 1);
+        Img("HarvestIcon", named["MM_RewardDailyButton"], true, "Gift");
         Txt("HarvestTimerText", named["MM_RewardDailyButton"], "", false);
         Txt("MM_NoAdPrice", named["MM_NoAd"], "-");
         GameObject settings = Ui("SettingMenu", mm, false);
@@ -264,8 +264,8 @@ public static class GameScene
         unlock = Ui("SSM_UnlockPackContainer", ssm, false);
         Btn("SSM_UnlockPackButton", unlock);
         Txts(unlock, "SSM_UnlockPackText SSM_UnlockPackNameText", "");
-        Img("SelectionFeedBack", ssm).sprite = Art("Selected", 1);
-        Img("SelectionFeedBackPack", ssm, false).sprite = Art("PackSelected", 1);
+        Img("SelectionFeedBack", ssm, true, "Selected");
+        Img("SelectionFeedBackPack", ssm, false, "PackSelected");
 
         GameObject nm = Ui("NotificationMenu", canvas, false);
         Img("NotificationFond", nm);
@@ -290,7 +290,7 @@ public static class GameScene
             Set(menu.AddComponent<MenuAnimationManager>(), anim);
         }
         Bind(hud);
-        Set(hud, "fuelCollectible", Img("FuelIcon", prefabs).gameObject, "currencyCollectible", Img("CrystalIcon", prefabs).gameObject);
+        Set(hud, "fuelCollectible", Img("FuelIcon", prefabs, true, "Fuel").gameObject, "currencyCollectible", Img("CrystalIcon", prefabs, true, "Crystal").gameObject);
 
         PlanetManager beacon = Planet("Beacon", "Beacon", true);
         Bind(beacons);

@@ -424,13 +424,13 @@ public class UiManager : MonoBehaviour
 			TimeSpan timeSpan = DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency);
 			if (timeSpan.TotalHours < (double)HoursForHarvesting)
 			{
-				// Runs only on the first frame of a cooldown. It stops the bounce tween,
-				// completing it, and resets the icon position and scale.
+				// Runs only on the first frame of a cooldown. It stops the bounce tween and
+				// resets the icon position and scale.
 				if (!HarvestTimerText.gameObject.activeInHierarchy)
 				{
 					HarvestTimerText.gameObject.SetActive(true);
 					MM_RewardDailyButton.interactable = false;
-					DOTween.Kill("HarvestTween", true);
+					DOTween.Kill("HarvestTween");
 					HarvestIcon.transform.localScale = Vector3.one;
 					((RectTransform)HarvestIcon.transform.parent).GetComponent<RectTransform>().anchoredPosition = new Vector2(100f, 239f);
 				}

@@ -1,0 +1,62 @@
+using System.IO;
+using FMODUnity;
+using UnityEngine;
+using Xunit;
+
+public class PauseTests : GameTest
+{
+    static float Volume(string path)
+    {
+        float volume;
+        RuntimeManager.GetVCA(path).getVolume(out volume);
+        return volume;
+    }
+
+    [Fact]
+    public void ThePauseButtonStopsTimeAndSoundAndResumes()
+    {
+        Start();
+        PlayFor(1);
+        string sfx = SoundManager.instance.Sfx_VCAPath;
+        Vector3 at = Player.transform.position;
+        Run("click GM_PauseButton", "wait 1");
+        Assert.True(App.PauseOn);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Active("GM_PauseText"));
+        Assert.Equal(0f, Volume(sfx));
+        Assert.Equal(at, Player.transform.position);
+
+        Run("click GM_PauseButton", "wait 0.5");
+        Assert.False(App.PauseOn);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Active("GM_PauseText"));
+        Assert.Equal(1f, Volume(sfx));
+        Assert.NotEqual(at, Player.transform.position);
+    }
+
+    [Fact]
+    public void LosingFocusPausesARunAndSavesOnTheMenu()
+    {
+        Start();
+        File.Delete(BackupFile);
+        Run("focus off");
+        Assert.True(File.Exists(BackupFile));
+        Run("focus on", "key Space");
+        Assert.False(App.PauseOn);
+
+        PlayFor(1);
+        Run("focus off");
+        Assert.True(App.PauseOn);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void ABannerTapPausesARun()
+    {
+        Start();
+        PlayFor(1);
+        Run("click BannerAd");
+        Assert.True(App.PauseOn);
+        Assert.Contains("[AppsFlyer] BannerClicked", Printed);
+    }
+}

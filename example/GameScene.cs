@@ -219,8 +219,8 @@ public static class GameScene
         GameObject tuto = Ui("tutoMenu", canvas, false);
         Txt("takeOffTuto", tuto, "Tap to take off");
         GameObject thrusters = Ui("thrusterTuto", tuto);
-        Txt("leftThrusterTuto", thrusters, "Hold left to turn right");
-        Txt("rightThrusterTuto", thrusters, "Hold right to turn left");
+        Txt("leftThrusterTuto", thrusters, "Hold the left side");
+        Txt("rightThrusterTuto", thrusters, "Hold the right side");
 
         GameObject sm = Ui("SaveMe", canvas, false);
         Btn("SM_OutsideButton", sm);

@@ -31,6 +31,7 @@ public abstract class GameTest : IDisposable
     protected void Start(bool acceptTerms = true)
     {
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        MNPopup.Showing = null;
         Host = new GameHost(Folder);
         if (acceptTerms && MNPopup.Showing != null)
         {

@@ -109,6 +109,8 @@ public class GameHost
                 Show();
                 return;
             case "quit":
+                Engine.Broadcast("OnApplicationFocus", false);
+                Engine.Broadcast("OnApplicationPause", true);
                 quit = true;
                 return;
         }

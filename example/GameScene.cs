@@ -191,7 +191,7 @@ public static class GameScene
         Text playText = Txt("MM_PlayText", named["MM_PlayButton"], "Tap to play");
         Set(playText.gameObject.AddComponent<BlinkingUIAnimation>(), "text", playText);
         Img("HarvestIcon", named["MM_RewardDailyButton"], true, "Gift");
-        Txt("HarvestTimerText", named["MM_RewardDailyButton"], "", false);
+        Txt("HarvestTimerText", named["MM_RewardDailyButton"]);
         Txt("MM_NoAdPrice", named["MM_NoAd"], "-");
         GameObject settings = Ui("SettingMenu", mm, false);
         Btn("MM_CloseSettingsButton", settings);

@@ -683,13 +683,13 @@ public class ApplicationManager : MonoBehaviour
         playerScript.transform.position = Vector3.up;
         playerScript.DesactivateSling();
 
+        deathZoneScript.transform.position = playerScript.transform.position + new Vector3(0, deathZoneScript.StartingDistanceFromDeath, 0);
         playerScript.OrbitingPlanet = planetGeneratorScript.GenerateAPlanet(Vector3.zero);
 
         planetGeneratorScript.GeneratePlanetsAtPosition(20, 50, playerScript.transform.position + Vector3.up * 10);
 
         planetGeneratorScript.CheckBackgroundElementGeneration(Vector2.zero);
 
-        deathZoneScript.transform.position = playerScript.transform.position + new Vector3(0, deathZoneScript.StartingDistanceFromDeath, 0);
 		
         playerScript.GameInitialisation();
         BeaconsManagerScript.CreateBeacon();

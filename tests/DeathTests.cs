@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +28,7 @@ public class DeathTests : GameTest
         Engine.Frame();
         XMediateManager.Instance.IsRwdVideoLoaded = false;
         float score = App.ScoreActual;
+        Player.transform.position += Vector3.up * 100;
         ZoneCatchesCraft();
         Assert.False(App.GameOn);
         Assert.False(Active("SaveMe"));
@@ -42,6 +44,7 @@ public class DeathTests : GameTest
         Assert.True(Active("MainMenu"));
         Assert.True(Player.Orbiting);
         Assert.Equal(0f, App.ScoreActual);
+        Assert.True(Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet") > 5);
         Run("click MM_PlayButton", "wait 0.5");
         Assert.True(App.GameOn);
     }

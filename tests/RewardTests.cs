@@ -9,6 +9,10 @@ public class RewardTests : GameTest
     public void TheDailyGiftPaysFiftyThenWaitsAcrossRestarts()
     {
         Start();
+        RectTransform icon = (RectTransform)Ui.HarvestIcon.transform.parent;
+        float y = icon.anchoredPosition.y;
+        Host.Wait(1.3f);
+        Assert.True(icon.anchoredPosition.y > y);
         Run("click MM_RewardDailyButton", "wait 2");
         Assert.Equal(50, App.SoftCurrency);
         Assert.True(Active("NotificationMenu"));
@@ -17,6 +21,11 @@ public class RewardTests : GameTest
         Assert.False(Active("NotificationMenu"));
         Assert.False(Ui.MM_RewardDailyButton.interactable);
         Assert.Matches("^05:59:[0-9]{2}$", Host.Find("HarvestTimerText").GetComponent<Text>().text);
+        for (int frame = 0; frame < 100; frame++)
+        {
+            Engine.Frame();
+            Assert.Equal(239f, icon.anchoredPosition.y);
+        }
 
         Start();
         Assert.False(Ui.MM_RewardDailyButton.interactable);
@@ -27,8 +36,8 @@ public class RewardTests : GameTest
         Engine.Frame();
         Assert.True(Ui.MM_RewardDailyButton.interactable);
         Assert.False(Active("HarvestTimerText"));
-        RectTransform icon = (RectTransform)Ui.HarvestIcon.transform.parent;
-        float y = icon.anchoredPosition.y;
+        icon = (RectTransform)Ui.HarvestIcon.transform.parent;
+        y = icon.anchoredPosition.y;
         Host.Wait(2.2f);
         Assert.True(icon.anchoredPosition.y > y);
     }

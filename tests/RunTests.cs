@@ -38,26 +38,30 @@ public class RunTests : GameTest
         Assert.False(Player.Orbiting);
     }
 
+    PlanetManager planet;
+
+    // The craft arrives on a planet at that distance (in planet sizes) with that heading.
+    void LandAt(float distance, Vector3 heading)
+    {
+        planet = planet ?? Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
+        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * distance;
+        Set(Player, "movementDirection", heading);
+        Player.OrbitingPlanet = planet;
+        Call(Player, "LandingToPlanet");
+    }
+
     [Fact]
     public void LandingsArePerfectWhenTangentAndBadWhenHeadOn()
     {
         Start();
         PlayFor(0.5f);
-        PlanetManager planet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
-
-        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 1.2f;
-        Set(Player, "movementDirection", Vector3.up);
-        Player.OrbitingPlanet = planet;
-        Call(Player, "LandingToPlanet");
+        LandAt(1.2f, Vector3.up);
         Assert.True((bool)Get(Player, "PerfectLanding"));
         Assert.Equal(1.5f * planet.Size, Vector3.Distance(Player.transform.position, planet.transform.position), 3);
 
         Player.LaunchFromPlanet();
         Set(Player, "BoostActual", 1f);
-        Set(Player, "movementDirection", Vector3.left);
-        Player.transform.position = planet.transform.position + Vector3.right * planet.Size;
-        Player.OrbitingPlanet = planet;
-        Call(Player, "LandingToPlanet");
+        LandAt(1, Vector3.left);
         Assert.False((bool)Get(Player, "PerfectLanding"));
         Assert.Equal(0f, (float)Get(Player, "BoostActual"));
         Assert.Equal(Player.PlayerSpeedConstante, Player.MovementSpeedActual);
@@ -68,20 +72,13 @@ public class RunTests : GameTest
     {
         Start();
         PlayFor(0.5f);
-        PlanetManager planet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
-        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 2;
-        Set(Player, "movementDirection", Vector3.up);
-        Player.OrbitingPlanet = planet;
-        Call(Player, "LandingToPlanet");
+        LandAt(2, Vector3.up);
         Set(Player, "AngleAccumulated", 360f);
         Player.LaunchFromPlanet();
         Assert.Equal((float)Get(Player, "PerfectBoost"), (float)Get(Player, "BoostActual"), 1);
 
-        Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 2;
-        Set(Player, "movementDirection", Vector3.up);
         Set(Player, "BoostActual", 0f);
-        Player.OrbitingPlanet = planet;
-        Call(Player, "LandingToPlanet");
+        LandAt(2, Vector3.up);
         Set(Player, "AngleAccumulated", 100f);
         Player.LaunchFromPlanet();
         Assert.Equal(0f, (float)Get(Player, "BoostActual"));

@@ -111,10 +111,38 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SceneParts()
+    public void MenusAnimateTheirEntryAndTextsBlink()
     {
         Start();
         Assert.Equal(DepthTextureMode.Depth, Camera.main.depthTextureMode);
+        Text blinking = Host.Find("MainMenu").GetComponentsInChildren<BlinkingUIAnimation>()[0].GetComponent<Text>();
+        float faintest = 1;
+        for (int frame = 0; frame < 30; frame++)
+        {
+            Engine.Frame();
+            faintest = Mathf.Min(faintest, blinking.color.a);
+        }
+        Assert.True(faintest < 0.5f);
+        Run("click MM_OpenSettingsButton", "click GM_TutorialToggle");
+        Assert.Equal(1f, blinking.color.a);
+
+        Host.Wait(4);
+        XMediateManager.Instance.IsRwdVideoLoaded = false;
+        ZoneCatchesCraft();
+        while (!Active("EndGame"))
+        {
+            Engine.Frame();
+        }
+        Transform title = Host.Find("GameOverText").transform;
+        Assert.Equal(Vector3.zero, title.localScale);
+        Host.Wait(0.8f);
+        Assert.Equal(Vector3.one, title.localScale);
+    }
+
+    [Fact]
+    public void ScenePartsReactToClicksLogsAndPickups()
+    {
+        Start();
         Run("click Decor", "show");
         Assert.Contains("Decor clicked", Printed);
         Assert.Contains("[Reporter] Decor clicked", Printed);

@@ -25,6 +25,36 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void GravityBendsTheCourseReleaseEasesTheTurnOutAndPropsFollow()
+    {
+        Start();
+        PlayFor(0.3f);
+        Player.transform.position += Vector3.right * 500;
+        Vector3 heading = Player.MovementDirection;
+        Vector3 side = new Vector3(-heading.y, heading.x, 0);
+        GameObject planet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet" && o.transform.position.magnitude > 0);
+        planet.transform.position = Player.transform.position + side * 3 + heading * 3;
+        Host.Wait(0.3f);
+        Assert.False(Player.Orbiting);
+        Assert.True(Vector3.Dot(Player.MovementDirection, side) > 0.01f);
+
+        planet.SetActive(false);
+        Run("press right", "wait 0.3", "release");
+        heading = Player.MovementDirection;
+        Engine.Frame();
+        Assert.True(Vector3.Angle(heading, Player.MovementDirection) > 0.5f);
+        Host.Wait(1.2f);
+        heading = Player.MovementDirection;
+        Engine.Frame();
+        Assert.True(Vector3.Angle(heading, Player.MovementDirection) < 0.2f);
+
+        foreach (Prop prop in App.PlanetGeneratorScript.Props)
+        {
+            Assert.True(Vector3.Distance(prop.PropRenderer.transform.position, Player.transform.position) < 40);
+        }
+    }
+
+    [Fact]
     public void ATapOnTheUiDoesNotLaunchButATapOutsideDoes()
     {
         Start();

@@ -11,6 +11,8 @@ using UnityEngine.UI;
 
 public class GameHost
 {
+    // Full-screen UI a touch lands on when it is up, topmost first.
+    static readonly string[] Covers = { "HideGameForTUPP", "NotificationMenu", "SM_OutsideButton" };
     static readonly string[] Menus = { "HideGameForTUPP", "MainMenu", "SettingMenu", "CreditMenu", "GameMenu", "tutoMenu", "SaveMe", "EndGame", "SkinSelectMenu", "NotificationMenu" };
     bool quit;
     Vector3 pointer = new Vector3(540, 960, 0);
@@ -65,6 +67,11 @@ public class GameHost
         string arg = a.Count > 1 ? a[1] : "", rest = string.Join(" ", a.Skip(1));
         bool side = arg == "left" || arg == "right", on = arg == "on";
         int n = 1;
+        if (MNPopup.Showing != null && (a[0] == "click" || a[0] == "press" || a[0] == "tap" || a[0] == "key"))
+        {
+            Console.WriteLine("the popup is showing");
+            return;
+        }
         switch (a[0])
         {
             case "wait" when a.Count == 2 && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
@@ -162,13 +169,18 @@ public class GameHost
 
     void Press(string side)
     {
-        Input.SetPointer(true, pointer = new Vector3(side == "left" ? 270 : 810, 960, 0), false);
+        GameObject cover = Covers.Select(c => Find(c)).FirstOrDefault(g => g != null);
+        Input.SetPointer(true, pointer = new Vector3(side == "left" ? 270 : 810, 960, 0), cover != null);
+        if (cover != null)
+        {
+            EventSystem.SimulatePointerDown(cover);
+        }
         Engine.Frame();
     }
 
     void Release()
     {
-        Input.SetPointer(false, pointer, false);
+        Input.SetPointer(false, pointer, Input.PointerOverUI);
         Engine.Frame();
     }
 

@@ -86,12 +86,9 @@ public class DeathTests : GameTest
         App.ScoreBest = 0;
         ZoneCatchesCraft();
         Assert.True(Active("SaveMe"));
-        Input.SetPointer(true, new Vector3(540, 960), true);
-        Click(Host.Find("SM_OutsideButton").transform);
-        Host.Wait(1);
+        Run("press left", "wait 1");
         Assert.InRange(Ui.SM_Timer.fillAmount, 0.35f, 0.45f);
-        Input.SetPointer(false, new Vector3(540, 960), true);
-        Host.Wait(1);
+        Run("release", "wait 1");
         Assert.InRange(Ui.SM_Timer.fillAmount, 0.15f, 0.25f);
         Host.Wait(3);
         Assert.True(Active("EndGame"));

@@ -28,9 +28,9 @@ public abstract class GameTest : IDisposable
     protected string Printed { get { return output.ToString(); } }
     protected string BackupFile { get { return Path.Combine(Folder, "Backup.dat"); } }
 
-    protected void Start(bool acceptTerms = true)
+    protected void Start(bool acceptTerms = true, bool online = true)
     {
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         MNPopup.Showing = null;
         Host = new GameHost(Folder);
         if (acceptTerms && MNPopup.Showing != null)

@@ -81,12 +81,13 @@ public class MenuTests : GameTest
         Run("click MM_GPGLeaderboardButton");
         Assert.Contains("[Social] leaderboard", Printed);
 
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Start();
+        Start(true, false);
+        Assert.Contains("[Social] sign-in failed", Printed);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         int shown = Printed.Split("[Social] leaderboard").Length;
         Run("click MM_GPGLeaderboardButton");
         Assert.Equal(shown + 1, Printed.Split("[Social] leaderboard").Length);
+        Assert.Equal(3, Printed.Split("[Social] signed in").Length);
 
         GooglePlayManager.UnlockAchievement("first");
         GooglePlayManager.IncrementAchievement("steps", 2);

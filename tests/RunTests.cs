@@ -8,7 +8,7 @@ public class RunTests : GameTest
     public void PlayLaunchesAndTheThrustersTurnTheCraftWhileFuelDrains()
     {
         Start();
-        PlayFor(0.3f);
+        Run("click MM_PlayText", "wait 0.3");
         Assert.True(App.GameOn);
         Assert.False(Player.Orbiting);
         Assert.True(App.ScoreActual > 0);

@@ -118,10 +118,12 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void StorePricesShowAndABuyIsAskedButNotPaid()
+    public void StorePricesShowOnceOnlineAndABuyIsAskedButNotPaid()
     {
-        Start();
-        Host.Wait(0.5f);
+        Start(false, false);
+        Run("popup Ok", "wait 1");
+        Assert.Equal("-", TextOf("MM_NoAdPrice"));
+        Run("net on", "wait 0.5");
         Assert.Equal("2.99 USD", TextOf("MM_NoAdPrice"));
         Assert.Equal("1.99 USD", Shop.AllPackManagers[0].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text);
         Assert.Equal("-", Shop.AllPackManagers[2].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text);

@@ -11,6 +11,8 @@ public class StartUpTests : GameTest
         Assert.NotNull(MNPopup.Showing);
         Assert.True(Active("HideGameForTUPP"));
         Assert.Null(XMediateManager.Instance.banner);
+        Run("click MM_PlayButton", "tap left", "wait 1");
+        Assert.False(App.GameOn);
 
         Run("popup Ok", "wait 1");
         Assert.False(Active("HideGameForTUPP"));

@@ -60,7 +60,6 @@ namespace UnityEngine
         {
             logMessageReceived = null;
             QuitRequested = false;
-            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             platform = RuntimePlatform.Android;
             targetFrameRate = -1;
         }
@@ -118,7 +117,7 @@ namespace UnityEngine
 
         public static float Range(float min, float max)
         {
-            return min + (float)random.NextDouble() * (max - min);
+            return min + (float)(random.Next() / (double)(int.MaxValue - 1)) * (max - min);
         }
 
         public static int Range(int min, int max)

@@ -47,18 +47,32 @@ namespace UnityEngine.EventSystems
 
         public static void SimulateClick(GameObject target)
         {
-            PointerEventData data = new PointerEventData(current);
-            Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
-            Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            SimulatePointerDown(target);
+            Send<IPointerClickHandler>(target, h => h.OnPointerClick(new PointerEventData(current)));
         }
 
+        public static void SimulatePointerDown(GameObject target)
+        {
+            Send<IPointerDownHandler>(target, h => h.OnPointerDown(new PointerEventData(current)));
+        }
+
+        // Like the engine, the event goes to the nearest object, from the target up, that handles it.
         static void Send<T>(GameObject target, Action<T> call) where T : class
         {
-            foreach (Component c in target.GetComponents<Component>())
+            for (Transform t = target.transform; t != null; t = t.parent)
             {
-                if (c is T handler && (!(c is Behaviour b) || b.isActiveAndEnabled))
+                bool handled = false;
+                foreach (Component c in t.gameObject.GetComponents<Component>())
                 {
-                    call(handler);
+                    if (c is T handler && (!(c is Behaviour b) || b.isActiveAndEnabled))
+                    {
+                        call(handler);
+                        handled = true;
+                    }
+                }
+                if (handled)
+                {
+                    return;
                 }
             }
         }

@@ -11,14 +11,19 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener storeListener, ConfigurationBuilder builder)
         {
-            IStoreListener current = listener = storeListener;
-            StoreController store = controller = new StoreController(builder.products);
+            listener = storeListener;
+            controller = new StoreController(builder.products);
+            Ready(storeListener, controller, builder);
+        }
+
+        // Like the store, it waits for the internet rather than failing without it.
+        static void Ready(IStoreListener current, StoreController store, ConfigurationBuilder builder)
+        {
             StoreStandIn.Later(() =>
             {
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
-                    Console.WriteLine("[Store] initialization failed: " + InitializationFailureReason.NoProductsAvailable);
-                    current.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+                    Ready(current, store, builder);
                     return;
                 }
                 Console.WriteLine("[Store] ready: " + string.Join(", ", builder.products.ConvertAll(p => p.definition.id + " " + p.metadata.localizedPrice + " " + p.metadata.isoCurrencyCode)));

@@ -54,6 +54,13 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
+    protected static float Volume(string vcaPath)
+    {
+        float volume;
+        FMODUnity.RuntimeManager.GetVCA(vcaPath).getVolume(out volume);
+        return volume;
+    }
+
     protected bool Active(string name)
     {
         return Host.Find(name) != null;

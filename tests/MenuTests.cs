@@ -1,8 +1,6 @@
-using System.Collections.Generic;
 using System.Linq;
 using com.appsflyer;
 using Firebase.Analytics;
-using FMODUnity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,9 +14,7 @@ public class MenuTests : GameTest
         Run("click MM_OpenSettingsButton");
         Assert.True(Active("SettingMenu"));
         Run("click GM_FXToggle");
-        float volume;
-        RuntimeManager.GetVCA(SoundManager.instance.Amb_VCAPath).getVolume(out volume);
-        Assert.Equal(0f, volume);
+        Assert.Equal(0f, Volume(SoundManager.instance.Amb_VCAPath));
         Run("key Escape");
         Assert.False(Active("SettingMenu"));
 

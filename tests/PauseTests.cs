@@ -1,17 +1,9 @@
 using System.IO;
-using FMODUnity;
 using UnityEngine;
 using Xunit;
 
 public class PauseTests : GameTest
 {
-    static float Volume(string path)
-    {
-        float volume;
-        RuntimeManager.GetVCA(path).getVolume(out volume);
-        return volume;
-    }
-
     [Fact]
     public void ThePauseButtonStopsTimeAndSoundAndResumes()
     {

@@ -395,7 +395,7 @@ public static class GameScene
     // Planet and beacon: trigger on the root, a 2-unit sprite so Size is the scale, the body (child 0) and the glow (child 1).
     static PlanetManager Planet(string name, string tag, bool isBeacon)
     {
-        GameObject g = Element(name, tag, 1.4f);
+        GameObject g = Element(name, tag, 1.2f);
         SpriteRenderer sprite = g.AddComponent<SpriteRenderer>();
         sprite.sprite = wide;
         GameObject body = Go("Body", g);
@@ -448,7 +448,7 @@ public static class GameScene
     {
         GameObject g = Go("Player", prefabs);
         g.tag = "Player";
-        g.AddComponent<CircleCollider2D>().radius = 0.15f;
+        g.AddComponent<CircleCollider2D>().radius = 0.08f;
         ParticleSystem atmos = Fx("AtmosFx", g), charged = Fx("FullyChargedFx", g);
         GameObject shopCamera = Go("ShopCamera", g, false);
         shopCamera.transform.localPosition = new Vector3(0, 0, -5);

@@ -55,17 +55,30 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void ATapOnTheUiDoesNotLaunchButATapOutsideDoes()
+    public void ATapOnTheUiDoesNotLaunchButATapOutsideDoesAndTheCraftLeaves()
     {
         Start();
-        Run("click MM_PlayButton");
-        Host.Wait(1);
-        Player.OrbitingPlanet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet").GetComponent<PlanetManager>();
-        Player.SetPlayerOnPlanetSurface(Player.OrbitingPlanet.transform.position);
-        Run("click GM_PauseButton", "click GM_PauseButton");
-        Assert.True(Player.Orbiting);
-        Run("tap left");
-        Assert.False(Player.Orbiting);
+        PlayFor(1);
+        planet = Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "Planet").OrderBy(o => -o.transform.position.y).First().GetComponent<PlanetManager>();
+        planet.SetPlanetSize(1.1f);
+        // The craft flies into the planet, then taps off it at another point of each orbit.
+        for (int orbit = 0; orbit < 6; orbit++)
+        {
+            Player.Orbiting = false;
+            Player.transform.position = planet.transform.position + Vector3.right * planet.Size * 1.15f + Vector3.down * 3;
+            Set(Player, "movementDirection", Vector3.up);
+            for (int frame = 0; frame < 60 && !Player.Orbiting; frame++)
+            {
+                Engine.Frame();
+            }
+            Assert.Equal(planet, Player.OrbitingPlanet);
+            Host.Wait(0.4f * orbit);
+            Run("click GM_PauseButton", "click GM_PauseButton");
+            Assert.True(Player.Orbiting);
+            Run("tap left", "wait 0.3");
+            Assert.False(Player.Orbiting);
+            Assert.True(Vector3.Distance(Player.transform.position, planet.transform.position) > 2 * planet.Size);
+        }
     }
 
     PlanetManager planet;
@@ -143,6 +156,8 @@ public class RunTests : GameTest
         Assert.Equal(1, App.SoftCurrency);
         Assert.True(App.ScoreActual >= score + 10);
 
+        App.PlanetGeneratorScript.GenerateCollectibleAtPosition(5, 2, Player.transform.position + Vector3.up * 20);
+        App.PlanetGeneratorScript.GenerateMeteorAtPosition(5, 2, Player.transform.position + Vector3.up * 20);
         GameObject star = BringToCraft("Collectible");
         Host.Wait(1);
         Assert.False(star.activeSelf);

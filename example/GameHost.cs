@@ -197,6 +197,10 @@ public class GameHost
                 List(g.transform);
             }
         }
+        if (Find("BannerAd") != null)
+        {
+            Console.WriteLine("[BannerAd]");
+        }
         World(all.Where(o => o.activeInHierarchy).ToArray());
         Engine.Broadcast("OnGUI");
     }

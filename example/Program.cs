@@ -19,5 +19,9 @@ public static class Program
                 Console.WriteLine("Error: " + e);
             }
         }
+        if (!host.Quit)
+        {
+            host.Execute("quit");
+        }
     }
 }

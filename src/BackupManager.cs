@@ -128,8 +128,17 @@ public class BackupManager : MonoBehaviour
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         StreamReader myStream = new StreamReader(backupFilePath);
 
-        int version = (int)binaryFormatter.Deserialize(myStream.BaseStream);
+        int version = -1;
         bool fail = false;
+        try
+        {
+            version = (int)binaryFormatter.Deserialize(myStream.BaseStream);
+        }
+        catch (System.Runtime.Serialization.SerializationException e)
+        {
+            fail = true;
+            Debug.Log("Failed to deserialize. Reason: " + e.Message);
+        }
 
         switch (version)
         {

@@ -1334,7 +1334,6 @@ public class UiManager : MonoBehaviour
 		{
 			SecondChanceTaken = false;
 			ClickNoThanks();
-			StartCoroutine(DeathZoneTakesOver());
 		}
 		else
 		{

@@ -95,6 +95,19 @@ public class DeathTests : GameTest
     }
 
     [Fact]
+    public void AVideoThatFailsEndsTheRunOnceWithANotice()
+    {
+        Start();
+        PlayFor(4);
+        ZoneCatchesCraft();
+        int ends = Firebase.Analytics.FirebaseAnalytics.Logged.Count(e => e.name == "GameplayEnd");
+        Run("net off", "click SM_OmcButton", "wait 4");
+        Assert.True(Active("EndGame"));
+        Assert.True(Active("NotificationMenu"));
+        Assert.Equal(ends + 1, Firebase.Analytics.FirebaseAnalytics.Logged.Count(e => e.name == "GameplayEnd"));
+    }
+
+    [Fact]
     public void TheReviveOfferNeedsAScoreAsHighAsTheBest()
     {
         Start();

@@ -76,6 +76,11 @@ public class SaveTests : GameTest
         Assert.Equal(0, App.ScoreBest);
         Assert.NotNull(MNPopup.Showing);
         Assert.False(File.Exists(BackupFile));
+
+        File.WriteAllText(BackupFile, "garbage");
+        Start(false);
+        Assert.False(File.Exists(BackupFile));
+        Assert.DoesNotContain("Error:", Printed);
     }
 
     [Fact]

@@ -294,8 +294,8 @@ public static class GameScene
 
         PlanetManager beacon = Planet("Beacon", "Beacon", true);
         Bind(beacons);
-        Set(beacons, "BeaconPrefab", beacon.gameObject, "VerticalDistance", 10, "HorizontalDistancePerLvlMin", 1, "HorizontalDistancePerLvlMax", 3,
-            "VerticalDistancePerLvlMin", 1, "VerticalDistancePerLvlMax", 2, "DeathZoneMaxSpeedIncrement", 0.3f);
+        Set(beacons, "BeaconPrefab", beacon.gameObject, "VerticalDistance", 50, "HorizontalDistancePerLvlMin", 1, "HorizontalDistancePerLvlMax", 3,
+            "VerticalDistancePerLvlMin", 2, "VerticalDistancePerLvlMax", 4, "DeathZoneMaxSpeedIncrement", 0.3f);
 
         SkinScriptableObjectClass[] skins = { Skin(0, 0, 0), Skin(1, 0, 100), Skin(2, 0, 2000), Skin(3, 1, 3), Skin(4, 2, 10), Skin(5, 3, 0), Skin(6, 3, 0), Skin(7, 3, 10), Skin(8, 3, 10) };
         Set(shop, "AllSkins", skins, "AllPacks", new[] { Pack(0, 2.99f, 5, 6), Pack(1, 4.99f, 7, 8), Pack(2, 0f) });

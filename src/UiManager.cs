@@ -1624,6 +1624,7 @@ public class UiManager : MonoBehaviour
 		}
 		FireBaseManager.GameplayEnd(ApplicationManager.instance.ShopManagerScript.AllSkins[ApplicationManager.instance.ShopManagerScript.GetPlaceInList(ApplicationManager.instance.ShopManagerScript.ActualSkinSelected)].name, ApplicationManager.instance.ShopManagerScript.ActualSkinSelected, (int)ApplicationManager.instance.ScoreActual, ApplicationManager.instance.starCollected, ApplicationManager.instance.roundDuration, ApplicationManager.instance.CurrencyCollected, totalnumberofGameFinished, SessionGameFinished, adResponse, ApplicationManager.instance.satelliteOrbited);
 		ApplicationManager.instance.CheckBests();
+		BackupManager.Save();
 		// Finishing only part of the tutorial means it starts over in the next run. A fully
 		// finished tutorial stays finished.
 		if (!leftTutoDone || !righTutoDone || !takeOffTutoDone)

@@ -51,63 +51,57 @@ public class XMediateManager : MonoBehaviour
              };
 
         AndroidRuntimePermissions.RequestPermissions(permissions);
-      
+
+        banner = XMediate.createBannerAdView(XmBannerType.BANNER, AdPosition.BOTTOM);
+        banner.OnBannerLoaded += HandleBannerLoaded;
+        banner.OnBannerFailedToLoad += HandleBannerFailedToLoad;
+        banner.OnBannerExpanded += HandleBannerExpanded;
+        banner.OnBannerClicked += HandleBannerClicked;
+        banner.OnBannerCollapsed += HandleBannerCollapsed;
+        banner.OnLeaveApplication += HandleBannerLeftApplication;
+        fullscreenView = XMediate.createFullscreenAdView();
+        fullscreenView.OnFullscreenAdLoaded += HandleFullscreenLoaded;
+        fullscreenView.OnFullscreenAdFailedToLoad += HandleFullscreenFailedToLoad;
+        fullscreenView.OnFullscreenAdShown += HandleFullscreenShown;
+        fullscreenView.OnFullscreenAdStartedPlaying += HandleFullscreenStartedPlaying;
+        fullscreenView.OnFullscreenAdFailedToPlay += HandleFullscreenFailedToPlay;
+        fullscreenView.OnFullscreenAdClicked += HandleFullscreenClicked;
+        fullscreenView.OnFullscreenAdComplete += HandleFullscreenComplete;
+        fullscreenView.OnFullscreenAdDismissed += HandleFullscreenDismissed;
+        fullscreenView.OnFullscreenAdLeftApplication += HandleFullscreenLeftApplication;
+        fullscreenView.OnFullscreenAdExpiring += HandleFullscreenExpiring;
+        rwdVideoView = XMediate.createRewardedAdView();
+        rwdVideoView.OnRwdVideoLoaded += HandleRwdVideoLoaded;
+        rwdVideoView.OnRwdVideoFailedToLoad += HandleRwdVideoFailedToLoad;
+        rwdVideoView.OnRwdVideoOpened += HandleRwdVideoOpened;
+        rwdVideoView.OnRwdVideoStartedPlaying += HandleRwdVideoStartedPlaying;
+        rwdVideoView.OnRwdVideoFailedToPlay += HandleRwdVideoFailedToPlay;
+        rwdVideoView.OnRwdVideoClicked += HandleRwdVideoClicked;
+        rwdVideoView.OnRwdVideoComplete += HandleRwdVideoComplete;
+        rwdVideoView.OnRwdVideoClosed += HandleRwdVideoClosed;
+        rwdVideoView.OnRwdVideoLeftApplication += HandleRwdVideoLeftApplication;
+        rwdVideoView.OnRwdVideoExpiring += HandleRwdVideoExpiring;
     }
 
     public void RequestRewardedVideo()
     {
-        if (rwdVideoView == null)
-        {
-            rwdVideoView = XMediate.createRewardedAdView();
-            rwdVideoView.OnRwdVideoLoaded += HandleRwdVideoLoaded;
-            rwdVideoView.OnRwdVideoFailedToLoad += HandleRwdVideoFailedToLoad;
-            rwdVideoView.OnRwdVideoOpened += HandleRwdVideoOpened;
-            rwdVideoView.OnRwdVideoStartedPlaying += HandleRwdVideoStartedPlaying;
-            rwdVideoView.OnRwdVideoFailedToPlay += HandleRwdVideoFailedToPlay;
-            rwdVideoView.OnRwdVideoClicked += HandleRwdVideoClicked;
-            rwdVideoView.OnRwdVideoComplete += HandleRwdVideoComplete;
-            rwdVideoView.OnRwdVideoClosed += HandleRwdVideoClosed;
-            rwdVideoView.OnRwdVideoLeftApplication += HandleRwdVideoLeftApplication;
-            rwdVideoView.OnRwdVideoExpiring += HandleRwdVideoExpiring;
-        }
         LoadAVideoAd();
     }
 
 
     public void RequestFullScreen()
     {
-        if (fullscreenView == null)
-        {
-            fullscreenView = XMediate.createFullscreenAdView();
-            fullscreenView.OnFullscreenAdLoaded += HandleFullscreenLoaded;
-            fullscreenView.OnFullscreenAdFailedToLoad += HandleFullscreenFailedToLoad;
-            fullscreenView.OnFullscreenAdShown += HandleFullscreenShown;
-            fullscreenView.OnFullscreenAdStartedPlaying += HandleFullscreenStartedPlaying;
-            fullscreenView.OnFullscreenAdFailedToPlay += HandleFullscreenFailedToPlay;
-            fullscreenView.OnFullscreenAdClicked += HandleFullscreenClicked;
-            fullscreenView.OnFullscreenAdComplete += HandleFullscreenComplete;
-            fullscreenView.OnFullscreenAdDismissed += HandleFullscreenDismissed;
-            fullscreenView.OnFullscreenAdLeftApplication += HandleFullscreenLeftApplication;
-            fullscreenView.OnFullscreenAdExpiring += HandleFullscreenExpiring;
-        }
         IsFullscreenLoaded = false;
         fullscreenView.LoadAd(new XmAdSettings());
     }
 
     public void RequestBanner()
     {
-        if (banner == null)
+        if (ApplicationManager.instance.UiManagerScript.userSeeTUPP)
         {
-            banner = XMediate.createBannerAdView(XmBannerType.BANNER, AdPosition.BOTTOM);
-            banner.OnBannerLoaded += HandleBannerLoaded;
-            banner.OnBannerFailedToLoad += HandleBannerFailedToLoad;
-            banner.OnBannerExpanded += HandleBannerExpanded;
-            banner.OnBannerClicked += HandleBannerClicked;
-            banner.OnBannerCollapsed += HandleBannerCollapsed;
-            banner.OnLeaveApplication += HandleBannerLeftApplication;
+            IsBannerLoaded = false;
+            banner.LoadAd(new XmAdSettings());
         }
-        IsBannerLoaded = false;
-        banner.LoadAd(new XmAdSettings());
     }
 
 
@@ -158,9 +152,9 @@ public class XMediateManager : MonoBehaviour
 
     public void LoadBannerAd()
     {
-        if (banner != null && !IsBannerLoaded)
+        if (!IsBannerLoaded)
         {
-            banner.LoadAd(new XmAdSettings());
+            RequestBanner();
         }
     }
 
@@ -191,7 +185,7 @@ public class XMediateManager : MonoBehaviour
 
     public void LoadFullScreenAd()
     {
-        if (fullscreenView != null && !IsFullscreenLoaded)
+        if (!IsFullscreenLoaded)
         {
             fullscreenView.LoadAd(new XmAdSettings());
         }

@@ -47,6 +47,11 @@ public class DeathTests : GameTest
         Assert.True(Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet") > 5);
         Run("click MM_PlayButton", "wait 0.5");
         Assert.True(App.GameOn);
+
+        float best = App.ScoreBest;
+        Start(false);
+        Assert.Equal(best, App.ScoreBest);
+        Assert.Equal(1, App.CurrencyBest);
     }
 
     [Fact]

@@ -189,6 +189,23 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void BeaconsKeepComingAsTheCraftClimbs()
+    {
+        Start();
+        PlayFor(0.3f);
+        for (int level = 2; level <= 9; level++)
+        {
+            PlanetManager next = (PlanetManager)Get(App.BeaconsManagerScript, "BeaconActual");
+            Assert.False(next.PlayerReachBeacon);
+            Player.Orbiting = false;
+            Player.transform.position = next.transform.position;
+            Host.Wait(2);
+            Assert.Equal(level, App.BeaconsManagerScript.ActualLevel);
+            App.DeathZoneScript.transform.position = next.transform.position + Vector3.down * 20;
+        }
+    }
+
+    [Fact]
     public void AMissedBeaconIsReplacedAndTheLevelStillRises()
     {
         Start();

@@ -10,8 +10,8 @@ public class StartUpTests : GameTest
         Start(false);
         Assert.NotNull(MNPopup.Showing);
         Assert.True(Active("HideGameForTUPP"));
-        Assert.Null(XMediateManager.Instance.banner);
-        Run("click MM_PlayButton", "tap left", "wait 1");
+        Run("net off", "net on", "focus off", "focus on", "click MM_PlayButton", "tap left", "wait 1");
+        Assert.False(Active("BannerAd"));
         Assert.False(App.GameOn);
 
         Run("popup Ok", "wait 1");

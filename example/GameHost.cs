@@ -17,7 +17,7 @@ public class GameHost
     bool quit;
     Vector3 pointer = new Vector3(540, 960, 0);
 
-    public GameHost(string saveFolder, int seed = 1)
+    public GameHost(string saveFolder)
     {
         Engine.Reset();
         ApplicationManager.instance = null;
@@ -29,7 +29,7 @@ public class GameHost
         typeof(GooglePlayManager).GetField("signedIn", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         Directory.CreateDirectory(saveFolder);
         Application.persistentDataPath = saveFolder;
-        UnityEngine.Random.InitState(seed);
+        UnityEngine.Random.InitState(1);
         foreach (GameObject root in GameScene.Build())
         {
             root.SetActive(true);

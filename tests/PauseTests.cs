@@ -33,13 +33,26 @@ public class PauseTests : GameTest
         File.Delete(BackupFile);
         Run("focus off");
         Assert.True(File.Exists(BackupFile));
-        Run("focus on", "key Space");
-        Assert.False(App.PauseOn);
-
         PlayFor(1);
         Run("focus off");
         Assert.True(App.PauseOn);
         Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void OffARunAKeyOrATapResumes()
+    {
+        Start();
+        PlayFor(4);
+        ZoneCatchesCraft();
+        App.Pause(0);
+        Run("wait 1");
+        Assert.True(App.PauseOn);
+        Run("key Space");
+        Assert.False(App.PauseOn);
+        App.Pause(0);
+        Run("tap left");
+        Assert.False(App.PauseOn);
     }
 
     [Fact]

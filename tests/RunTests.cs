@@ -18,9 +18,7 @@ public class RunTests : GameTest
         Assert.True(Vector3.Angle(heading, Player.MovementDirection) > 10);
         Assert.True(App.JetPackSlider.fillAmount < 1);
 
-        Run("release");
-        heading = Player.MovementDirection;
-        Host.Wait(2);
+        Run("release", "wait 2");
         Assert.True(Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet") > 5);
     }
 

@@ -18,9 +18,7 @@ namespace DG.Tweening
     {
         Linear,
         InSine,
-        OutSine,
         OutQuad,
-        InOutQuad,
         OutCubic,
         InOutCubic,
         OutCirc,
@@ -31,16 +29,14 @@ namespace DG.Tweening
     public enum LoopType
     {
         Restart,
-        Yoyo,
-        Incremental
+        Yoyo
     }
 
     public enum RotateMode
     {
         Fast,
         FastBeyond360,
-        WorldAxisAdd,
-        LocalAxisAdd
+        WorldAxisAdd
     }
 
     public static class DOTween

@@ -39,7 +39,6 @@ namespace DG.Tweening
                     turn = new Vector3(Wrap(turn.x), Wrap(turn.y), Wrap(turn.z));
                 }
                 target.localRotation = mode == RotateMode.WorldAxisAdd ? Quaternion.Euler(endValue * f) * rotation
-                    : mode == RotateMode.LocalAxisAdd ? rotation * Quaternion.Euler(endValue * f)
                     : Quaternion.Euler(euler + turn * f);
             }, 1f, duration);
         }

@@ -92,7 +92,7 @@ namespace DG.Tweening
                 p = 1f - p;
             }
             float e = Evaluate(p);
-            Apply(loopType == LoopType.Incremental ? loop + e : e);
+            Apply(e);
             if (done)
             {
                 killed = true;
@@ -109,10 +109,6 @@ namespace DG.Tweening
                     return t;
                 case Ease.InSine:
                     return 1f - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine:
-                    return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2f * t * t : 1f - 2f * u * u;
                 case Ease.OutCubic:
                     return 1f - u * u * u;
                 case Ease.InOutCubic:

@@ -5,9 +5,7 @@ public static class AndroidRuntimePermissions
 {
     public enum Permission
     {
-        Denied = 0,
-        Granted = 1,
-        ShouldAsk = 2
+        Granted = 1
     }
 
     public static Permission[] RequestPermissions(params string[] permissions)

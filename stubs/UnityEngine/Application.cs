@@ -20,16 +20,6 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static string version
-        {
-            get { return "1.0"; }
-        }
-
         public static string persistentDataPath
         {
             get { return dataPath ?? (persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-stand-in-data")); }
@@ -68,19 +58,14 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
         OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     public static class Screen
@@ -94,21 +79,11 @@ namespace UnityEngine
         {
             get { return 1920; }
         }
-
-        public static float dpi
-        {
-            get { return 420f; }
-        }
     }
 
     public static class Random
     {
         static System.Random random = new System.Random();
-
-        public static float value
-        {
-            get { return (float)random.NextDouble(); }
-        }
 
         public static void InitState(int seed)
         {

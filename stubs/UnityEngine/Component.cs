@@ -39,11 +39,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(System.Type type)
-        {
-            return go.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return go.GetComponents<T>();
@@ -139,14 +134,6 @@ namespace UnityEngine
             Engine.coroutines.ForEach(c => c.done |= ReferenceEquals(c.owner, this) && c.routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
         public void StopAllCoroutines()
         {
             Engine.coroutines.ForEach(c => c.done |= ReferenceEquals(c.owner, this));
@@ -155,26 +142,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.now + time });
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Engine.invokes.Exists(i => ReferenceEquals(i.owner, this));
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName);
         }
     }
 }

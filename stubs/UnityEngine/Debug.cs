@@ -10,11 +10,6 @@ namespace UnityEngine
             Write(message, LogType.Log, "", "");
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
         {
             Write(message, LogType.Warning, "Warning: ", "");
@@ -41,7 +36,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
         Warning,
         Log,
         Exception

@@ -309,45 +309,27 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static double now, unscaledNow;
+        internal static double now;
 
         public static float deltaTime { get; private set; }
 
         public static float unscaledDeltaTime { get; private set; }
 
-        public static float time
-        {
-            get { return (float)now; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return (float)unscaledNow; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)unscaledNow; }
-        }
-
         public static float timeScale { get; set; } = 1f;
 
         public static int frameCount { get; private set; }
-
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance()
         {
             unscaledDeltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
             deltaTime = unscaledDeltaTime * timeScale;
             now += deltaTime;
-            unscaledNow += unscaledDeltaTime;
             frameCount++;
         }
 
         internal static void Reset()
         {
-            now = unscaledNow = 0;
+            now = 0;
             deltaTime = unscaledDeltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;

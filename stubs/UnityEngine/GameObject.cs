@@ -12,10 +12,6 @@ namespace UnityEngine
         internal bool activeSelfField = true;
         Transform m_Transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, Type.EmptyTypes)
         {
         }
@@ -87,11 +83,6 @@ namespace UnityEngine
                     child.gameObject.Propagate(active);
                 }
             }
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
         }
 
         public T AddComponent<T>() where T : Component

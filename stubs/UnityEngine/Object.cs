@@ -76,25 +76,15 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Clone(original, null, false, default(Vector3), default(Quaternion));
+            return Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return Clone(original, parent, false, default(Vector3), default(Quaternion));
+            return Clone(original, parent);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Clone(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return Clone(original, parent, true, position, rotation);
-        }
-
-        static T Clone<T>(T original, Transform parent, bool place, Vector3 position, Quaternion rotation) where T : Object
+        static T Clone<T>(T original, Transform parent) where T : Object
         {
             if (original == null)
             {
@@ -123,11 +113,6 @@ namespace UnityEngine
                 }
             }
             root.transform.Attach(parent);
-            if (place)
-            {
-                root.transform.position = position;
-                root.transform.rotation = rotation;
-            }
             if (root.activeInHierarchy)
             {
                 root.Propagate(true);

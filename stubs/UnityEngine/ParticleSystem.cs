@@ -6,25 +6,16 @@ namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
+        const float StartLifetime = 5f;
         [SerializeField]
         int m_MaxParticles = 1000;
         [SerializeField]
-        float m_StartLifetime = 5f;
-        [SerializeField]
         float m_Rate = 10f;
-        [SerializeField]
-        bool m_EmissionEnabled = true;
-        [SerializeField]
-        bool m_Loop = true;
-        [SerializeField]
-        float m_Duration = 5f;
-        [SerializeField]
-        bool m_PlayOnAwake = true;
         [SerializeField]
         Color m_StartColor = Color.white;
         readonly List<Particle> particles = new List<Particle>();
         bool playing;
-        float elapsed, pending;
+        float pending;
 
         public MainModule main
         {
@@ -41,16 +32,10 @@ namespace UnityEngine
             get { return playing; }
         }
 
-        public int particleCount
-        {
-            get { return particles.Count; }
-        }
-
         public void Play(bool withChildren = true)
         {
             foreach (ParticleSystem p in Family(withChildren))
             {
-                p.elapsed = p.playing ? p.elapsed : 0f;
                 p.playing = true;
             }
         }
@@ -60,14 +45,6 @@ namespace UnityEngine
             foreach (ParticleSystem p in Family(withChildren))
             {
                 p.playing = false;
-            }
-        }
-
-        public void Clear(bool withChildren = true)
-        {
-            foreach (ParticleSystem p in Family(withChildren))
-            {
-                p.particles.Clear();
             }
         }
 
@@ -96,7 +73,7 @@ namespace UnityEngine
                 playing = false;
                 particles.Clear();
             }
-            else if (m_PlayOnAwake)
+            else
             {
                 Play(false);
             }
@@ -117,26 +94,22 @@ namespace UnityEngine
                     particles.RemoveAt(i);
                 }
             }
-            elapsed += deltaTime;
-            if (!playing || !m_Loop && elapsed >= m_Duration)
+            if (!playing)
             {
-                playing &= particles.Count > 0;
                 return;
             }
-            for (pending += m_EmissionEnabled ? m_Rate * deltaTime : 0f; pending >= 1f; pending -= 1f)
+            for (pending += m_Rate * deltaTime; pending >= 1f; pending -= 1f)
             {
                 if (particles.Count < m_MaxParticles)
                 {
-                    particles.Add(new Particle { position = transform.position, startLifetime = m_StartLifetime, remainingLifetime = m_StartLifetime });
+                    particles.Add(new Particle { remainingLifetime = StartLifetime });
                 }
             }
         }
 
         public struct Particle
         {
-            public Vector3 position;
             public float remainingLifetime;
-            public float startLifetime;
         }
 
         public struct MinMaxCurve
@@ -184,34 +157,10 @@ namespace UnityEngine
                 set { if (system != null) system.m_StartColor = value.color; }
             }
 
-            public MinMaxCurve startLifetime
-            {
-                get { return system.m_StartLifetime; }
-                set { if (system != null) system.m_StartLifetime = value.constant; }
-            }
-
             public int maxParticles
             {
                 get { return system.m_MaxParticles; }
                 set { if (system != null) system.m_MaxParticles = value; }
-            }
-
-            public bool loop
-            {
-                get { return system.m_Loop; }
-                set { if (system != null) system.m_Loop = value; }
-            }
-
-            public float duration
-            {
-                get { return system.m_Duration; }
-                set { if (system != null) system.m_Duration = value; }
-            }
-
-            public bool playOnAwake
-            {
-                get { return system.m_PlayOnAwake; }
-                set { if (system != null) system.m_PlayOnAwake = value; }
             }
         }
 
@@ -222,12 +171,6 @@ namespace UnityEngine
             internal EmissionModule(ParticleSystem system)
             {
                 this.system = system;
-            }
-
-            public bool enabled
-            {
-                get { return system.m_EmissionEnabled; }
-                set { if (system != null) system.m_EmissionEnabled = value; }
             }
 
             public MinMaxCurve rateOverTime

@@ -24,11 +24,6 @@ namespace UnityEngine
             get { return !destroyed && isActiveAndEnabled; }
         }
 
-        public Bounds bounds
-        {
-            get { return new Bounds(Center, HalfSize * 2f); }
-        }
-
         internal bool Overlaps(Collider2D other)
         {
             return Overlap(Center, HalfSize, this is CircleCollider2D, other.Center, other.HalfSize, other is CircleCollider2D);
@@ -161,11 +156,6 @@ namespace UnityEngine
             get { return m_Enabled; }
             set { m_Enabled = value; }
         }
-
-        public virtual Bounds bounds
-        {
-            get { return new Bounds(transform.position, Vector3.zero); }
-        }
     }
 
     public class SphereCollider : Collider
@@ -182,7 +172,7 @@ namespace UnityEngine
             }
         }
 
-        public override Bounds bounds
+        public Bounds bounds
         {
             get { return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * WorldRadius)); }
         }
@@ -211,14 +201,7 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GameElements" };
         int m_Mask;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
 
         public static implicit operator int(LayerMask mask)
         {
@@ -228,27 +211,6 @@ namespace UnityEngine
         public static implicit operator LayerMask(int mask)
         {
             return new LayerMask { m_Mask = mask };
-        }
-
-        public static int NameToLayer(string layerName)
-        {
-            return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < names.Length ? names[layer] : "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                mask |= layer < 0 ? 0 : 1 << layer;
-            }
-            return mask;
         }
     }
 }

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 10f;
         public DepthTextureMode depthTextureMode;
 
@@ -41,12 +40,6 @@ namespace UnityEngine
             return transform.position + new Vector3((position.x - 0.5f) * 2f * orthographicSize * aspect, (position.y - 0.5f) * 2f * orthographicSize, position.z);
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
-
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
@@ -57,9 +50,7 @@ namespace UnityEngine
     public enum DepthTextureMode
     {
         None = 0,
-        Depth = 1,
-        DepthNormals = 2,
-        MotionVectors = 4
+        Depth = 1
     }
 
     public class Renderer : Component
@@ -80,25 +71,13 @@ namespace UnityEngine
             get { return m_Material; }
             set { m_Material = value; }
         }
-
-        public Material sharedMaterial
-        {
-            get { return m_Material; }
-            set { m_Material = value; }
-        }
-
-        public virtual Bounds bounds
-        {
-            get { return new Bounds(transform.position, Vector3.zero); }
-        }
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
 
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {
@@ -150,7 +129,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public Material(Shader shader)
         {
@@ -163,7 +141,6 @@ namespace UnityEngine
             name = source.name;
             colors = new Dictionary<string, Color>(source.colors);
             offsets = new Dictionary<string, Vector2>(source.offsets);
-            floats = new Dictionary<string, float>(source.floats);
         }
 
         public Shader shader { get; set; }
@@ -172,12 +149,6 @@ namespace UnityEngine
         {
             get { return GetColor("_Color"); }
             set { SetColor("_Color", value); }
-        }
-
-        public Vector2 mainTextureOffset
-        {
-            get { return GetTextureOffset("_MainTex"); }
-            set { SetTextureOffset("_MainTex", value); }
         }
 
         public void SetColor(string name, Color value)
@@ -193,21 +164,6 @@ namespace UnityEngine
         public void SetTextureOffset(string name, Vector2 value)
         {
             offsets[name] = value;
-        }
-
-        public Vector2 GetTextureOffset(string name)
-        {
-            return offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return floats.TryGetValue(name, out float f) ? f : 0f;
         }
     }
 
@@ -232,21 +188,6 @@ namespace UnityEngine
         {
             this.center = center;
             this.size = size;
-        }
-
-        public Vector3 extents
-        {
-            get { return size * 0.5f; }
-        }
-
-        public Vector3 min
-        {
-            get { return center - extents; }
-        }
-
-        public Vector3 max
-        {
-            get { return center + extents; }
         }
     }
 

@@ -7,21 +7,12 @@ namespace XMediateAds.Api
 {
     public enum XmBannerType
     {
-        BANNER,
-        MEDIUM_RECTANGLE,
-        LEADERBOARD,
-        SMART_BANNER
+        BANNER
     }
 
     public enum AdPosition
     {
-        TOP,
-        BOTTOM,
-        TOP_LEFT,
-        TOP_RIGHT,
-        BOTTOM_LEFT,
-        BOTTOM_RIGHT,
-        CENTER
+        BOTTOM
     }
 }
 
@@ -29,23 +20,17 @@ namespace XMediateAds.Api.AdSettings
 {
     public enum XmGender
     {
-        MALE,
-        FEMALE,
-        OTHER
+        MALE
     }
 
     public enum XmMaritalStatus
     {
-        SINGLE,
-        MARRIED,
-        DIVORCED
+        SINGLE
     }
 
     public enum XmSexualOrientation
     {
-        STRAIGHT,
-        GAY,
-        BISEXUAL
+        STRAIGHT
     }
 }
 

@@ -7,8 +7,7 @@ namespace UnityEngine.Analytics
 {
     public enum AnalyticsResult
     {
-        Ok,
-        NotInitialized
+        Ok
     }
 
     public enum StoreType
@@ -19,11 +18,7 @@ namespace UnityEngine.Analytics
 
     public enum AdvertisingNetwork
     {
-        None,
-        AdColony,
-        AdMob,
-        Facebook,
-        UnityAds
+        None
     }
 
     public static class Analytics

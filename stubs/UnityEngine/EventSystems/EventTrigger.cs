@@ -6,10 +6,7 @@ namespace UnityEngine.EventSystems
 {
     public enum EventTriggerType
     {
-        PointerEnter,
-        PointerExit,
         PointerDown,
-        PointerUp,
         PointerClick
     }
 

@@ -11,11 +11,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> calls = new List<Delegate>();
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
     }
 
     public class UnityEvent : UnityEventBase
@@ -23,11 +18,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            calls.RemoveAll(call.Equals);
         }
 
         public void Invoke()
@@ -44,11 +34,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls.RemoveAll(call.Equals);
         }
 
         public void Invoke(T0 arg0)

@@ -7,38 +7,27 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ProductUnavailable,
-        UserCancelled,
-        PaymentDeclined,
-        Unknown
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        NoProductsAvailable
     }
 
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-
-        void OnInitializeFailed(InitializationFailureReason error);
 
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 
@@ -123,7 +112,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            products.Add(new Product(new ProductDefinition(id, type), prices[Math.Min(products.Count, prices.Length - 1)]));
+            products.Add(new Product(new ProductDefinition(id), prices[Math.Min(products.Count, prices.Length - 1)]));
             return this;
         }
     }
@@ -131,12 +120,10 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; }
-        public ProductType type { get; }
 
-        internal ProductDefinition(string id, ProductType type)
+        internal ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
     }
 
@@ -144,12 +131,10 @@ namespace UnityEngine.Purchasing
     {
         public decimal localizedPrice { get; }
         public string isoCurrencyCode { get; } = "USD";
-        public string localizedPriceString { get; }
 
         internal ProductMetadata(decimal price)
         {
             localizedPrice = price;
-            localizedPriceString = "$" + price.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -194,7 +179,4 @@ namespace UnityEngine.Purchasing
 
 namespace UnityEngine.Purchasing.Security
 {
-    public class IAPSecurityException : Exception
-    {
-    }
 }

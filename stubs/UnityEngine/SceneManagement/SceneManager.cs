@@ -1,7 +1,4 @@
 // Stand-in for the Unity engine: the SceneManagement namespace (the scripts only import it).
 namespace UnityEngine.SceneManagement
 {
-    public static class SceneManager
-    {
-    }
 }

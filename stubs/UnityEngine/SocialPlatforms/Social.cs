@@ -8,8 +8,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
-
         void Authenticate(Action<bool> callback);
     }
 
@@ -62,11 +60,9 @@ namespace UnityEngine
 
         class LocalUser : ILocalUser
         {
-            public bool authenticated { get; private set; }
-
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = Application.internetReachability != NetworkReachability.NotReachable;
+                bool authenticated = Application.internetReachability != NetworkReachability.NotReachable;
                 Console.WriteLine(authenticated ? "[Social] signed in" : "[Social] sign-in failed");
                 callback(authenticated);
             }

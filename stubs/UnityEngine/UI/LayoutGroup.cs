@@ -5,20 +5,6 @@ namespace UnityEngine
     {
         public int left;
         public int right;
-        public int top;
-        public int bottom;
-
-        public RectOffset()
-        {
-        }
-
-        public RectOffset(int left, int right, int top, int bottom)
-        {
-            this.left = left;
-            this.right = right;
-            this.top = top;
-            this.bottom = bottom;
-        }
     }
 }
 
@@ -34,7 +20,6 @@ namespace UnityEngine.UI
         public enum Constraint
         {
             Flexible,
-            FixedColumnCount,
             FixedRowCount
         }
 

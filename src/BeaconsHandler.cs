@@ -112,7 +112,7 @@ public class BeaconsHandler : MonoBehaviour
     {        
         foreach (GameObject beacon in BeaconPool.ObjectList)
         {
-            beacon.SetActive(false);
+            beacon.GetComponent<PlanetManager>().DesactivateObject();
         }
     }
     

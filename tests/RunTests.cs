@@ -204,6 +204,25 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void BeaconsWorkAgainAfterARestart()
+    {
+        Start();
+        for (int run = 0; run < 2; run++)
+        {
+            PlayFor(0.3f);
+            PlanetManager next = (PlanetManager)Get(App.BeaconsManagerScript, "BeaconActual");
+            Player.Orbiting = false;
+            Player.transform.position = next.transform.position;
+            Host.Wait(4);
+            Assert.Equal(2, App.BeaconsManagerScript.ActualLevel);
+            Assert.NotEqual(next, Get(App.BeaconsManagerScript, "BeaconActual"));
+            XMediateManager.Instance.IsRwdVideoLoaded = false;
+            ZoneCatchesCraft();
+            Run("wait 3", "key Escape");
+        }
+    }
+
+    [Fact]
     public void AMissedBeaconIsReplacedAndTheLevelStillRises()
     {
         Start();

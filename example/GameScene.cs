@@ -465,7 +465,6 @@ public static class GameScene
     {
         GameObject g = Go("DeathZone", prefabs);
         g.tag = "DeathZone";
-        g.transform.position = new Vector3(0, -15, 0);
         BoxCollider2D box = g.AddComponent<BoxCollider2D>();
         box.isTrigger = true;
         box.size = new Vector2(1000, 200);

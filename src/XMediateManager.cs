@@ -187,7 +187,7 @@ public class XMediateManager : MonoBehaviour
     {
         if (!IsFullscreenLoaded)
         {
-            fullscreenView.LoadAd(new XmAdSettings());
+            RequestFullScreen();
         }
     }
 

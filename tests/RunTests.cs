@@ -186,6 +186,15 @@ public class RunTests : GameTest
         Assert.Equal(1, App.satelliteOrbited);
     }
 
+    // The craft is put on the beacon the game waits for; the next frame reaches it.
+    PlanetManager FlyOntoNextBeacon()
+    {
+        PlanetManager next = (PlanetManager)Get(App.BeaconsManagerScript, "BeaconActual");
+        Player.Orbiting = false;
+        Player.transform.position = next.transform.position;
+        return next;
+    }
+
     [Fact]
     public void BeaconsKeepComingAsTheCraftClimbs()
     {
@@ -193,10 +202,8 @@ public class RunTests : GameTest
         PlayFor(0.3f);
         for (int level = 2; level <= 9; level++)
         {
-            PlanetManager next = (PlanetManager)Get(App.BeaconsManagerScript, "BeaconActual");
+            PlanetManager next = FlyOntoNextBeacon();
             Assert.False(next.PlayerReachBeacon);
-            Player.Orbiting = false;
-            Player.transform.position = next.transform.position;
             Host.Wait(2);
             Assert.Equal(level, App.BeaconsManagerScript.ActualLevel);
             App.DeathZoneScript.transform.position = next.transform.position + Vector3.down * 20;
@@ -210,9 +217,7 @@ public class RunTests : GameTest
         for (int run = 0; run < 2; run++)
         {
             PlayFor(0.3f);
-            PlanetManager next = (PlanetManager)Get(App.BeaconsManagerScript, "BeaconActual");
-            Player.Orbiting = false;
-            Player.transform.position = next.transform.position;
+            PlanetManager next = FlyOntoNextBeacon();
             Host.Wait(4);
             Assert.Equal(2, App.BeaconsManagerScript.ActualLevel);
             Assert.NotEqual(next, Get(App.BeaconsManagerScript, "BeaconActual"));

@@ -17,7 +17,7 @@ public class GameHost
     bool quit;
     Vector3 pointer = new Vector3(540, 960, 0);
 
-    public GameHost(string saveFolder)
+    public GameHost(string saveFolder, bool online = true)
     {
         Engine.Reset();
         ApplicationManager.instance = null;
@@ -29,6 +29,7 @@ public class GameHost
         typeof(GooglePlayManager).GetField("signedIn", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         Directory.CreateDirectory(saveFolder);
         Application.persistentDataPath = saveFolder;
+        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         UnityEngine.Random.InitState(1);
         foreach (GameObject root in GameScene.Build())
         {
@@ -161,9 +162,10 @@ public class GameHost
             return;
         }
         Input.SetPointer(true, pointer = new Vector3(540, 960, 0), true);
-        EventSystem.SimulateClick(target);
+        EventSystem.SimulatePointerDown(target);
         Engine.Frame();
         Input.SetPointer(false, pointer, true);
+        EventSystem.SimulatePointerClick(target);
         Engine.Frame();
     }
 
@@ -246,6 +248,7 @@ public class GameHost
         string state = am.GameIsOver ? "over" : am.PauseOn ? "paused" : am.GameOn ? "run" : "menu";
         Console.WriteLine("craft " + V(at) + (p.Orbiting ? " orbiting" : " flying") + " speed " + F(p.MovementSpeedActual) + " | " + state + " | score " + am.ScoreActual.ToString("F0", CultureInfo.InvariantCulture)
             + " best " + am.ScoreBest.ToString("F0", CultureInfo.InvariantCulture) + " | fuel " + F(am.JetPackSlider.fillAmount) + " | crystals " + am.SoftCurrency + " | zone y " + F(am.DeathZoneScript.transform.position.y));
+        Console.WriteLine("camera " + V(am.CameraManagerScript.transform.position) + " sky " + V(am.SkyManagerScript.transform.position));
         List<PlanetManager> planets = live.Select(o => o.GetComponent<PlanetManager>()).Where(x => x != null).OrderBy(x => Vector3.Distance(x.transform.position, at)).ToList();
         Func<Type, int> count = t => live.Count(o => o.GetComponent(t) != null);
         Console.WriteLine("planets " + planets.Count(x => !x.IsBeacon) + " beacons " + planets.Count(x => x.IsBeacon) + " stars " + count(typeof(CollectibleManager)) + " fuel " + count(typeof(FuelManager))

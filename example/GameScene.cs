@@ -190,6 +190,7 @@ public static class GameScene
         Btns(holder, "MM_RestorePurchase MM_DisableAds MM_EnableAds", false);
         Text playText = Txt("MM_PlayText", named["MM_PlayButton"], "Tap to play");
         Set(playText.gameObject.AddComponent<BlinkingUIAnimation>(), "text", playText);
+        R("MM_RewardDailyButton").anchoredPosition = new Vector2(100, 239);
         Img("HarvestIcon", named["MM_RewardDailyButton"], true, "Gift");
         Txt("HarvestTimerText", named["MM_RewardDailyButton"]);
         Txt("MM_NoAdPrice", named["MM_NoAd"], "-");
@@ -297,7 +298,8 @@ public static class GameScene
         Set(beacons, "BeaconPrefab", beacon.gameObject, "VerticalDistance", 50, "HorizontalDistancePerLvlMin", 1, "HorizontalDistancePerLvlMax", 3,
             "VerticalDistancePerLvlMin", 2, "VerticalDistancePerLvlMax", 4, "DeathZoneMaxSpeedIncrement", 0.3f);
 
-        SkinScriptableObjectClass[] skins = { Skin(0, 0, 0), Skin(1, 0, 100), Skin(2, 0, 2000), Skin(3, 1, 3), Skin(4, 2, 10), Skin(5, 3, 0), Skin(6, 3, 0), Skin(7, 3, 10), Skin(8, 3, 10) };
+        SkinScriptableObjectClass[] skins = { Skin(0, 0, 0), Skin(1, 0, 100), Skin(2, 0, 2000), Skin(3, 1, 3), Skin(4, 2, 10), Skin(5, 3, 0), Skin(6, 3, 0), Skin(7, 3, 10), Skin(8, 3, 10),
+            Skin(9, 0, 300), Skin(10, 0, 500), Skin(11, 0, 1000), Skin(12, 0, 1500), Skin(13, 1, 1), Skin(14, 1, 2) };
         Set(shop, "AllSkins", skins, "AllPacks", new[] { Pack(0, 2.99f, 5, 6), Pack(1, 4.99f, 7, 8), Pack(2, 0f) });
 
         Set(gen, "PlanetPrefab", Planet("Planet", "Planet", false).gameObject, "CollectiblePrefab", Star(), "FuelPrefab", Pickup<FuelManager>("Fuel", "Fuel", true),

@@ -1,12 +1,14 @@
 // Console host standing in for the engine's scene and loop: reads the host's commands from standard input.
 using System;
 using System.IO;
+using System.Linq;
 
 public static class Program
 {
     public static void Main(string[] args)
     {
-        GameHost host = new GameHost(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "arcade-save"));
+        string folder = args.FirstOrDefault(a => a != "--offline");
+        GameHost host = new GameHost(folder ?? Path.Combine(Path.GetTempPath(), "arcade-save"), !args.Contains("--offline"));
         string line;
         while (!host.Quit && (line = Console.ReadLine()) != null)
         {

@@ -30,9 +30,8 @@ public abstract class GameTest : IDisposable
 
     protected void Start(bool acceptTerms = true, bool online = true)
     {
-        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         MNPopup.Showing = null;
-        Host = new GameHost(Folder);
+        Host = new GameHost(Folder, online);
         if (acceptTerms && MNPopup.Showing != null)
         {
             Host.Execute("popup Ok");
@@ -50,7 +49,8 @@ public abstract class GameTest : IDisposable
 
     protected void Click(Component target)
     {
-        EventSystem.SimulateClick(target.gameObject);
+        EventSystem.SimulatePointerDown(target.gameObject);
+        EventSystem.SimulatePointerClick(target.gameObject);
         Engine.Frame();
     }
 

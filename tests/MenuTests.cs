@@ -120,7 +120,7 @@ public class MenuTests : GameTest
             faintest = Mathf.Min(faintest, blinking.color.a);
         }
         Assert.True(faintest < 0.5f);
-        Run("click MM_OpenSettingsButton", "click GM_TutorialToggle");
+        Run("click MM_OpenSettingsButton", "click GM_TutorialToggle", "wait 0.1");
         Assert.Equal(1f, blinking.color.a);
 
         Host.Wait(4);

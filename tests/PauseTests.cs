@@ -10,8 +10,9 @@ public class PauseTests : GameTest
         Start();
         PlayFor(1);
         string sfx = SoundManager.instance.Sfx_VCAPath;
+        Run("click GM_PauseButton");
         Vector3 at = Player.transform.position;
-        Run("click GM_PauseButton", "wait 1");
+        Run("wait 1");
         Assert.True(App.PauseOn);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Active("GM_PauseText"));
@@ -45,13 +46,11 @@ public class PauseTests : GameTest
         Start();
         PlayFor(4);
         ZoneCatchesCraft();
-        App.Pause(0);
-        Run("wait 1");
+        Run("click SM_OmcButton", "wait 0.5", "click SM_ConfirmationButton", "click GM_PauseButton", "wait 1");
         Assert.True(App.PauseOn);
         Run("key Space");
         Assert.False(App.PauseOn);
-        App.Pause(0);
-        Run("tap left");
+        Run("click GM_PauseButton", "tap left");
         Assert.False(App.PauseOn);
     }
 

@@ -10,6 +10,7 @@ public class RewardTests : GameTest
     {
         Start();
         RectTransform icon = (RectTransform)Ui.HarvestIcon.transform.parent;
+        Assert.Equal(new Vector2(100, 239), icon.anchoredPosition);
         float y = icon.anchoredPosition.y;
         Host.Wait(1.3f);
         Assert.True(icon.anchoredPosition.y > y);

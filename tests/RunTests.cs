@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -28,9 +29,13 @@ public class RunTests : GameTest
         Start();
         PlayFor(0.3f);
         Player.transform.position += Vector3.right * 500;
+        Host.Wait(0.5f);
         Vector3 heading = Player.MovementDirection;
         Vector3 side = new Vector3(-heading.y, heading.x, 0);
-        GameObject planet = Engine.Objects.First(o => o.activeInHierarchy && o.tag == "Planet" && o.transform.position.magnitude > 0);
+        PlanetManager[] planets = Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "Planet").Select(o => o.GetComponent<PlanetManager>()).ToArray();
+        Array.ForEach(planets, p => p.NoGravityTime = 10);
+        GameObject planet = planets.First(p => p.transform.position.magnitude > 0).gameObject;
+        planet.GetComponent<PlanetManager>().NoGravityTime = 0;
         planet.transform.position = Player.transform.position + side * 3 + heading * 3;
         Host.Wait(0.3f);
         Assert.False(Player.Orbiting);
@@ -161,9 +166,9 @@ public class RunTests : GameTest
         Assert.False(star.activeSelf);
         Assert.Equal(1, App.starCollected);
 
-        GameObject meteor = BringToCraft("Meteor");
+        BringToCraft("Meteor");
         Engine.Frame();
-        Assert.False(meteor.activeSelf);
+        Assert.DoesNotContain(Engine.Objects, o => o.activeInHierarchy && o.tag == "Meteor" && Vector3.Distance(o.transform.position, Player.transform.position) < 1);
     }
 
     [Fact]

@@ -90,6 +90,30 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void TheTenthSkinUnlockedByPlayingMarksAGoodPlayer()
+    {
+        Start();
+        App.CurrencyUp(6000);
+        Run("click MM_SkinSelectMenuButton");
+        foreach (int id in new[] { 1, 2, 9, 10, 11, 12 })
+        {
+            Click(Skin(id).SkinButton);
+            Run("click SSM_UnlockSkinCurrencyButton", "wait 1.5", "tap left");
+        }
+        Run("click SSM_GoToVideosSkinsButton");
+        foreach (int id in new[] { 3, 13, 14 })
+        {
+            Click(Skin(id).SkinButton);
+            for (int video = 0; video < Skin(id).objectWayOfBuyingValue; video++)
+            {
+                Run("click SSM_RewardedVideoSkinButton", "wait 3");
+            }
+        }
+        Assert.Equal(10, Shop.SkinUnlocked.Count);
+        Assert.Single(Printed.Split('\n'), line => line.Contains("[AppsFlyer] GoodPlayer"));
+    }
+
+    [Fact]
     public void SkinsAreSortedIntoTabsByPrice()
     {
         Start();

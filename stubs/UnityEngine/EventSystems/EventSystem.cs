@@ -45,9 +45,8 @@ namespace UnityEngine.EventSystems
             return Input.PointerOverUI;
         }
 
-        public static void SimulateClick(GameObject target)
+        public static void SimulatePointerClick(GameObject target)
         {
-            SimulatePointerDown(target);
             Send<IPointerClickHandler>(target, h => h.OnPointerClick(new PointerEventData(current)));
         }
 

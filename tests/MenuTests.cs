@@ -78,7 +78,8 @@ public class MenuTests : GameTest
         Assert.Contains("[Social] leaderboard", Printed);
 
         Start(true, false);
-        Assert.Contains("[Social] sign-in failed", Printed);
+        Run("click MM_GPGLeaderboardButton");
+        Assert.Contains("Failed to log", Printed);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         int shown = Printed.Split("[Social] leaderboard").Length;
         Run("click MM_GPGLeaderboardButton");

@@ -161,6 +161,12 @@ public class GameHost
             Console.WriteLine("no active " + name);
             return;
         }
+        Click(target);
+    }
+
+    // Presses the target for a frame; its click comes with the release, as in the engine.
+    public void Click(GameObject target)
+    {
         Input.SetPointer(true, pointer = new Vector3(540, 960, 0), true);
         EventSystem.SimulatePointerDown(target);
         Engine.Frame();

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -49,9 +48,7 @@ public abstract class GameTest : IDisposable
 
     protected void Click(Component target)
     {
-        EventSystem.SimulatePointerDown(target.gameObject);
-        EventSystem.SimulatePointerClick(target.gameObject);
-        Engine.Frame();
+        Host.Click(target.gameObject);
     }
 
     protected static float Volume(string vcaPath)

@@ -29,12 +29,12 @@ public class AnalyticsManager : MonoBehaviour
               { "omc_ad_clicked", omc_ad_clicked }
             });
     }
-    public static void Gift_Shown(bool omc_launched, bool omc_ad_clicked)
+    public static void Gift_Shown(bool gift_launched, bool gift_ad_clicked)
     {
-        Analytics.CustomEvent("omc_shown", new Dictionary<string, object>()
+        Analytics.CustomEvent("gift_shown", new Dictionary<string, object>()
             {
-              { "omc_launched", omc_launched },
-              { "omc_ad_clicked", omc_ad_clicked }
+              { "gift_launched", gift_launched },
+              { "gift_ad_clicked", gift_ad_clicked }
             });
     }
     #endregion

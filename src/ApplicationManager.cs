@@ -359,7 +359,7 @@ public class ApplicationManager : MonoBehaviour
     {
         CollectibleExplosionPool = EZObjectPool.CreateObjectPool(CollectibleExplosionPrefab, "CollectibleExplosionFx", 5, true, true, false);
         FuelFxPool = EZObjectPool.CreateObjectPool(FuelFxPrefab, "FuelFx", 5, true, true, false);
-        CurrencyFxPool = EZObjectPool.CreateObjectPool(CurrencyFxPrefab, "FuelFx", 5, true, true, false);
+        CurrencyFxPool = EZObjectPool.CreateObjectPool(CurrencyFxPrefab, "CurrencyFx", 5, true, true, false);
         BeaconExplosionFxPool = EZObjectPool.CreateObjectPool(BeaconExplosionFxPrefab, "BeaconExplosionFx", 5, true, true, false);
         PerfectLandingFxPool = EZObjectPool.CreateObjectPool(PerfectLandingFxPrefab, "PerfectLandingFx", 5, true, true, false);   
         BadLandingFxPool = EZObjectPool.CreateObjectPool(BadLandingFxPrefab, "BadLandingFx", 5, true, true, false);   
@@ -373,7 +373,7 @@ public class ApplicationManager : MonoBehaviour
         {
             return;
         }
-        if (_pause == false)
+        if (_pause == true)
         {
             if (gameOn)
             {

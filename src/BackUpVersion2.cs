@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Adds the accepted terms and the time of the last daily gift.
@@ -13,7 +14,7 @@ public class BackUpVersion2 : BackUpVersion1
     {
         base.Init();
         ApplicationManager.instance.UiManagerScript.userSeeTUPP = false;
-        ApplicationManager.instance.UiManagerScript.lastTimePlayHarvestCurrency = Convert.ToString(DateTime.MinValue);
+        ApplicationManager.instance.UiManagerScript.lastTimePlayHarvestCurrency = Convert.ToString(DateTime.MinValue, CultureInfo.InvariantCulture);
     }
 
     public override void Save()

@@ -24,7 +24,7 @@ public class BackupManager : MonoBehaviour
         }
 
         BinaryFormatter binaryFormatter = new BinaryFormatter();
-        StreamWriter myStream = new StreamWriter(backupFilePath);
+        using StreamWriter myStream = new StreamWriter(backupFilePath);
 
         binaryFormatter.Serialize(myStream.BaseStream, currentVersion);
         myStream.Flush();
@@ -126,7 +126,7 @@ public class BackupManager : MonoBehaviour
         }
 
         BinaryFormatter binaryFormatter = new BinaryFormatter();
-        StreamReader myStream = new StreamReader(backupFilePath);
+        using StreamReader myStream = new StreamReader(backupFilePath);
 
         int version = -1;
         bool fail = false;

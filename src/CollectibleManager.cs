@@ -64,6 +64,10 @@ public class CollectibleManager : MonoBehaviour
 
     public void DeactivateObject()
     {
+        // Resets the attraction state because the object is only deactivated and may be reused.
+        CollectibleCollider.enabled = true;
+        PlayerAttraction = false;
+        SpeedPercentage = InitialSpeedPercentage;
         gameObject.SetActive(false);
     }
 
@@ -78,10 +82,6 @@ public class CollectibleManager : MonoBehaviour
     {
         ApplicationManager.instance.PlayerScript.PlayerHitCollectible();
         ApplicationManager.instance.starCollected ++;
-        // Resets the attraction state because the object is only deactivated and may be reused.
-        CollectibleCollider.enabled = true;
-        PlayerAttraction = false;
-        SpeedPercentage = InitialSpeedPercentage;
         Destroy();
     }
 }

@@ -53,9 +53,9 @@ public class GameMenu : MonoBehaviour {
 
     public void CollectibleTrigger(Vector3 pos, int type)
     {
-        // Viewport coordinates run 0 to 1, and that value is used directly as the anchored
-        // position.
+        // Viewport coordinates run 0 to 1, so they are scaled to the canvas.
         Vector2 imgPos = Camera.main.WorldToViewportPoint(pos);
+        imgPos = new Vector2(imgPos.x * myRect.rect.width, imgPos.y * myRect.rect.height);
         // Type 0 is fuel, type 1 is currency; any other value spawns nothing.
         if (type == 0)
         {

@@ -13,9 +13,16 @@ public class MenuManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Starts empty, so any open or close throws until the array is filled.
+    /// The game's menus, read from UiManager in the enum's order.
     /// </summary>
-    static GameObject[] Menus = new GameObject[0];
+    static GameObject[] Menus
+    {
+        get
+        {
+            UiManager ui = ApplicationManager.instance.UiManagerScript;
+            return new GameObject[] { ui.MainMenu, ui.GameMenu, ui.EndGameMenu, ui.SaveMeMenu };
+        }
+    }
 
 	public static void CloseMenu(Menu menu)
     {

@@ -350,6 +350,10 @@ public class PlanetGeneration : MonoBehaviour
                         numberCurrency--;
                     }
                 }
+                if (_go == null)
+                {
+                    continue;
+                }
 
                 _go.transform.position = PlanetScript.transform.position;
                 // Spreads items evenly around the planet: 4 items sit at 0, 90, 180 and 270
@@ -436,7 +440,7 @@ public class PlanetGeneration : MonoBehaviour
                 _a = false;
             }
             index++;
-            if (index > 10)
+            if (_a && index > 10)
             {
                 return SendAwayVector;
             }

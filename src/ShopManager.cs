@@ -128,7 +128,7 @@ public class ShopManager: MonoBehaviour
             if(SkinUnlocked.Contains(ID) && !ReturnPreviousSelection)
             {
                 ApplicationManager.instance.totalSkinSelected += 1;
-                FireBaseManager.skinSelected(AllSkins[GetPlaceInList(ActualSkinSelected)].name, SkinSelected, ApplicationManager.instance.totalSkinSelected);
+                FireBaseManager.skinSelected(AllSkins[ShopIndex].name, ID, ApplicationManager.instance.totalSkinSelected);
             }
             ApplicationManager.instance.PlayerScript.CreateNewSkin(ID);
 
@@ -204,7 +204,7 @@ public class ShopManager: MonoBehaviour
 
         // "Currency" stays as the label when no case below matches.
         string wayOfUnlockingName = "Currency";
-        switch (AllSkins[GetPlaceInList(ActualSkinSelected)].objectWayOfBuying)
+        switch (AllSkins[GetPlaceInList(ID)].objectWayOfBuying)
         {
             case 3:
                 wayOfUnlockingName = "USD";
@@ -222,9 +222,9 @@ public class ShopManager: MonoBehaviour
 
         //Search for the skin's cost
         float skinCost = 0.0f;
-        if(AllSkins[GetPlaceInList(ActualSkinSelected)].objectWayOfBuying < 3)
+        if(AllSkins[GetPlaceInList(ID)].objectWayOfBuying < 3)
         {
-            skinCost = AllSkins[GetPlaceInList(ActualSkinSelected)].objectWayOfBuyingValue;
+            skinCost = AllSkins[GetPlaceInList(ID)].objectWayOfBuyingValue;
         }
         else
         {
@@ -241,7 +241,7 @@ public class ShopManager: MonoBehaviour
         }
         // The unlock count is reported before this skin is added, so it is the number unlocked
         // beforehand.
-        FireBaseManager.skinUnlocked(AllSkins[GetPlaceInList(ActualSkinSelected)].name, ActualSkinSelected, 
+        FireBaseManager.skinUnlocked(AllSkins[GetPlaceInList(ID)].name, ID, 
             wayOfUnlockingName, skinCost, SkinUnlocked.Count, ApplicationManager.instance.SoftCurrency); 
         SkinUnlocked.Add(ID);// Add to skin unlocked
 

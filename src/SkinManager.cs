@@ -24,7 +24,6 @@ public class SkinManager : MonoBehaviour
         PlayerDeathFxs.Stop();
 
         PlayerTrail.time = 0;
-        InSpaceFx.Play();
         StartCoroutine(WaitAFrameBeforeChangeTrail());
     }
 

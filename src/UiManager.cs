@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -318,7 +319,7 @@ public class UiManager : MonoBehaviour
 		// lastTimePlayHarvestCurrency must parse with Convert.ToDateTime, or Start throws. The
 		// daily button stays locked until HoursForHarvesting hours have passed since the last
 		// reward.
-		if ((DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency)).TotalHours < (double)HoursForHarvesting)
+		if ((DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency, CultureInfo.InvariantCulture)).TotalHours < (double)HoursForHarvesting)
 		{
 			MM_RewardDailyButton.interactable = false;
 		}
@@ -421,7 +422,7 @@ public class UiManager : MonoBehaviour
 			// The remaining time is HoursForHarvesting minus elapsed, shown as HH:MM:SS.
 			// TimeSpan.Hours ignores whole days, so a cooldown of 24 hours or more would show
 			// wrong hours.
-			TimeSpan timeSpan = DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency);
+			TimeSpan timeSpan = DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency, CultureInfo.InvariantCulture);
 			if (timeSpan.TotalHours < (double)HoursForHarvesting)
 			{
 				// Runs only on the first frame of a cooldown. It stops the bounce tween and
@@ -1280,9 +1281,9 @@ public class UiManager : MonoBehaviour
 			RewardedVideoForCurrency = false;
 			NotificationMessage("+50", "CONGRATS !", CurrencyIcon, true, true);
 			// Saving the time as text with Convert.ToString(DateTime.Now) is what Start and Update
-			// parse back to measure the cooldown. Both sides use the current culture, so the read
-			// and the write must keep the same format.
-			lastTimePlayHarvestCurrency = Convert.ToString(DateTime.Now);
+			// parse back to measure the cooldown. Both sides use the invariant culture, so a change
+			// of the device's language or region keeps the format.
+			lastTimePlayHarvestCurrency = Convert.ToString(DateTime.Now, CultureInfo.InvariantCulture);
 			SendNotificationWhenGiftAvaible();
 			BackupManager.Save();
 			return;

@@ -102,10 +102,13 @@ public class MenuTests : GameTest
         Assert.Contains(AppsFlyer.Events, e => e.name == "TutoInit");
         AnalyticsManager.OneMoreChance_Shown(true, false);
         AnalyticsManager.Game_Start("Skin0", 0, 1, 1);
-        var last = UnityEngine.Analytics.Analytics.Logged.Skip(UnityEngine.Analytics.Analytics.Logged.Count - 2).ToList();
+        AnalyticsManager.Gift_Shown(true, false);
+        var last = UnityEngine.Analytics.Analytics.Logged.Skip(UnityEngine.Analytics.Analytics.Logged.Count - 3).ToList();
         Assert.Equal("omc_shown", last[0].name);
         Assert.Equal(true, last[0].data["omc_launched"]);
         Assert.Equal("Skin0", last[1].data["skin_name"]);
+        Assert.Equal("gift_shown", last[2].name);
+        Assert.Equal(true, last[2].data["gift_launched"]);
     }
 
     [Fact]
@@ -121,6 +124,10 @@ public class MenuTests : GameTest
             faintest = Mathf.Min(faintest, blinking.color.a);
         }
         Assert.True(faintest < 0.5f);
+        MenuManager.CloseMenu(MenuManager.Menu.MainMenu);
+        Assert.False(Active("MainMenu"));
+        MenuManager.OpenMenu(MenuManager.Menu.MainMenu);
+        Assert.True(Active("MainMenu"));
         Run("click MM_OpenSettingsButton", "click GM_TutorialToggle", "wait 0.1");
         Assert.Equal(1f, blinking.color.a);
 
@@ -151,9 +158,11 @@ public class MenuTests : GameTest
 
         PlayFor(0.5f);
         int icons = GameMenu.instance.transform.childCount;
-        BringToCraft("Fuel");
+        Vector3 onScreen = Camera.main.WorldToViewportPoint(BringToCraft("Fuel").transform.position);
         Engine.Frame();
         Assert.Equal(icons + 1, GameMenu.instance.transform.childCount);
+        Vector2 icon = ((RectTransform)GameMenu.instance.transform.GetChild(icons).transform).anchoredPosition;
+        Assert.True((new Vector2(onScreen.x * 1080, onScreen.y * 1920) - icon).magnitude < 60);
         Host.Wait(1.5f);
         Assert.Equal(icons, GameMenu.instance.transform.childCount);
     }

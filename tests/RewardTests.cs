@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,6 +15,7 @@ public class RewardTests : GameTest
         float y = icon.anchoredPosition.y;
         Host.Wait(1.3f);
         Assert.True(icon.anchoredPosition.y > y);
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         Run("click MM_RewardDailyButton", "wait 2");
         Assert.Equal(50, App.SoftCurrency);
         Assert.True(Active("NotificationMenu"));
@@ -28,12 +30,13 @@ public class RewardTests : GameTest
             Assert.Equal(239f, icon.anchoredPosition.y);
         }
 
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Start();
         Assert.False(Ui.MM_RewardDailyButton.interactable);
         Assert.True(Active("HarvestTimerText"));
         Assert.Equal(50, App.SoftCurrency);
 
-        Ui.lastTimePlayHarvestCurrency = Convert.ToString(DateTime.Now.AddHours(-7));
+        Ui.lastTimePlayHarvestCurrency = Convert.ToString(DateTime.Now.AddHours(-7), CultureInfo.InvariantCulture);
         Engine.Frame();
         Assert.True(Ui.MM_RewardDailyButton.interactable);
         Assert.False(Active("HarvestTimerText"));

@@ -255,6 +255,21 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void PlanetsAreStillMadeWhenNoFuelOrCrystalIsLeftInThePools()
+    {
+        Start();
+        PlayFor(0.3f);
+        foreach (string pool in new[] { "FuelPool", "CurrencyPool" })
+        {
+            ((EZObjectPools.EZObjectPool)Get(App.PlanetGeneratorScript, pool)).ObjectList.ForEach(o => o.SetActive(true));
+        }
+        App.PlanetGeneratorScript.ChanceToGenerateBonusAroundPlanet = 1;
+        int planets = Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet");
+        App.PlanetGeneratorScript.GeneratePlanetsAtPosition(10, 5, Player.transform.position + Vector3.up * 60);
+        Assert.True(Engine.Objects.Count(o => o.activeInHierarchy && o.tag == "Planet") > planets);
+    }
+
+    [Fact]
     public void TheZoneSlowsNearTheCraftAndCatchesUpFromFarBehind()
     {
         Start();

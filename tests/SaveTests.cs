@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -57,7 +58,7 @@ public class SaveTests : GameTest
         Assert.NotNull(MNPopup.Showing);
 
         WriteBackup(3, new BackUpVersion3 { bestScore = 5, skinUnlocked = new[] { 0 }, fxOn = true, skinProgressIDs = new[] { 3 }, skinProgressValues = new[] { 1 },
-            termsAccepted = true, lastGiftTime = Convert.ToString(DateTime.Now), noAds = true });
+            termsAccepted = true, lastGiftTime = Convert.ToString(DateTime.Now, CultureInfo.InvariantCulture), noAds = true });
         Start(false);
         Assert.Null(MNPopup.Showing);
         Assert.True(App.NoAdsValue);

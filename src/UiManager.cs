@@ -319,7 +319,7 @@ public class UiManager : MonoBehaviour
 		// lastTimePlayHarvestCurrency must parse with Convert.ToDateTime, or Start throws. The
 		// daily button stays locked until HoursForHarvesting hours have passed since the last
 		// reward.
-		if ((DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency, CultureInfo.InvariantCulture)).TotalHours < (double)HoursForHarvesting)
+		if ((DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency, CultureInfo.InvariantCulture)).TotalHours < HoursForHarvesting)
 		{
 			MM_RewardDailyButton.interactable = false;
 		}
@@ -422,8 +422,8 @@ public class UiManager : MonoBehaviour
 			// The remaining time is HoursForHarvesting minus elapsed, shown as HH:MM:SS.
 			// TimeSpan.Hours ignores whole days, so a cooldown of 24 hours or more would show
 			// wrong hours.
-			TimeSpan timeSpan = DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency, CultureInfo.InvariantCulture);
-			if (timeSpan.TotalHours < (double)HoursForHarvesting)
+			TimeSpan elapsed = DateTime.Now - Convert.ToDateTime(lastTimePlayHarvestCurrency, CultureInfo.InvariantCulture);
+			if (elapsed.TotalHours < HoursForHarvesting)
 			{
 				// Runs only on the first frame of a cooldown. It stops the bounce tween and
 				// resets the icon position and scale.
@@ -433,37 +433,37 @@ public class UiManager : MonoBehaviour
 					MM_RewardDailyButton.interactable = false;
 					DOTween.Kill("HarvestTween");
 					HarvestIcon.transform.localScale = Vector3.one;
-					((RectTransform)HarvestIcon.transform.parent).GetComponent<RectTransform>().anchoredPosition = new Vector2(100f, 239f);
+					((RectTransform)HarvestIcon.transform.parent).anchoredPosition = new Vector2(100f, 239f);
 				}
-				TimeSpan timeSpan2 = new TimeSpan(0, HoursForHarvesting, 0, 0) - timeSpan;
-				string text = string.Empty;
-				string text2 = string.Empty;
-				string text3 = string.Empty;
-				if (timeSpan2.Hours < 10)
+				TimeSpan remaining = new TimeSpan(0, HoursForHarvesting, 0, 0) - elapsed;
+				string hours;
+				string minutes;
+				string seconds;
+				if (remaining.Hours < 10)
 				{
-					text = "0" + timeSpan2.Hours;
+					hours = "0" + remaining.Hours;
 				}
 				else
 				{
-					text = timeSpan2.Hours.ToString();
+					hours = remaining.Hours.ToString();
 				}
-				if (timeSpan2.Minutes < 10)
+				if (remaining.Minutes < 10)
 				{
-					text2 = "0" + timeSpan2.Minutes;
+					minutes = "0" + remaining.Minutes;
 				}
 				else
 				{
-					text2 = timeSpan2.Minutes.ToString();
+					minutes = remaining.Minutes.ToString();
 				}
-				if (timeSpan2.Seconds < 10)
+				if (remaining.Seconds < 10)
 				{
-					text3 = "0" + timeSpan2.Seconds;
+					seconds = "0" + remaining.Seconds;
 				}
 				else
 				{
-					text3 = timeSpan2.Seconds.ToString();
+					seconds = remaining.Seconds.ToString();
 				}
-				HarvestTimerText.text = text + ":" + text2 + ":" + text3;
+				HarvestTimerText.text = hours + ":" + minutes + ":" + seconds;
 			}
 			else if (HarvestTimerText.gameObject.activeInHierarchy)
 			{
@@ -497,7 +497,7 @@ public class UiManager : MonoBehaviour
 	/// </summary>
 	private void TweenHarvest()
 	{
-		RectTransform parent = ((RectTransform)HarvestIcon.transform.parent).GetComponent<RectTransform>();
+		RectTransform parent = (RectTransform)HarvestIcon.transform.parent;
 		parent.DOAnchorPosY(parent.anchoredPosition.y + 30f, 0.25f).SetDelay(2f).SetEase(Ease.OutQuad)
 			.SetLoops(4, LoopType.Yoyo)
 			.SetId("HarvestTween")
@@ -555,7 +555,7 @@ public class UiManager : MonoBehaviour
 
 	private void InitDelegates()
 	{
-		ApplicationManager.instance.OnGameOver += new ApplicationManager.GameOverEvent(EndGame);
+		ApplicationManager.instance.OnGameOver += EndGame;
 		XMediateManager.Instance.RequestRewardedVideo();
 		ApplicationManager.instance.OnInitializedIAP += InitUILinkedToPurchaser;
 	}
@@ -698,7 +698,7 @@ public class UiManager : MonoBehaviour
 			// Each step tweens the fill to 0.33 * (remaining - 1) over one second, then calls
 			// itself again. Starting from 3, the targets are 0.66, 0.33 and 0, about three seconds
 			// in total. SecondChance runs once the counter reaches 0.
-			SM_FillImageBeforeReplay.DOFillAmount(0.33f * (float)(CountDownTimer - 1), 1f).OnComplete(CountDownAfterSecondChance).SetEase(Ease.Linear);
+			SM_FillImageBeforeReplay.DOFillAmount(0.33f * (CountDownTimer - 1), 1f).OnComplete(CountDownAfterSecondChance).SetEase(Ease.Linear);
 			SM_CountDownBeforeReplay.text = CountDownTimer.ToString();
 			CountDownTimer--;
 			return;
@@ -716,40 +716,38 @@ public class UiManager : MonoBehaviour
 		// half-extents 10×20×50, removes planets. The larger box, with half-extents 15×25×50,
 		// removes fuel and currency pickups. Each collider's parent is expected to hold the
 		// manager component.
-		Collider[] array = Physics.OverlapBox(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0f)), new Vector3(10f, 20f, 50f));
-		Collider[] array2 = Physics.OverlapBox(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0f)), new Vector3(15f, 25f, 50f));
-		for (int i = 0; i < array.Length; i++)
+		Collider[] planetColliders = Physics.OverlapBox(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0f)), new Vector3(10f, 20f, 50f));
+		Collider[] pickupColliders = Physics.OverlapBox(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0f)), new Vector3(15f, 25f, 50f));
+		for (int i = 0; i < planetColliders.Length; i++)
 		{
-			if ((bool)array[i].transform.parent.GetComponent<PlanetManager>())
+			if (planetColliders[i].transform.parent.GetComponent<PlanetManager>())
 			{
-				PlanetManager component = array[i].transform.parent.GetComponent<PlanetManager>();
+				PlanetManager planet = planetColliders[i].transform.parent.GetComponent<PlanetManager>();
 				// A beacon that gets removed is replaced with a new one, so the beacon count stays
 				// the same.
-				if (component.IsBeacon)
+				if (planet.IsBeacon)
 				{
-					component.DesactivateObject();
+					planet.DesactivateObject();
 					ApplicationManager.instance.BeaconsManagerScript.CreateBeacon();
 				}
 				else
 				{
-					component.DesactivateObject();
+					planet.DesactivateObject();
 				}
 			}
 		}
 		// The planet being orbited may have just been removed, so the player is released from
 		// orbit.
 		ApplicationManager.instance.PlayerScript.Orbiting = false;
-		for (int j = 0; j < array2.Length; j++)
+		for (int i = 0; i < pickupColliders.Length; i++)
 		{
-			if ((bool)array2[j].transform.parent.GetComponent<FuelManager>())
+			if (pickupColliders[i].transform.parent.GetComponent<FuelManager>())
 			{
-				FuelManager component2 = array2[j].transform.parent.GetComponent<FuelManager>();
-				component2.DeactivateObject();
+				pickupColliders[i].transform.parent.GetComponent<FuelManager>().DeactivateObject();
 			}
-			else if ((bool)array2[j].transform.parent.GetComponent<CurrencyManager>())
+			else if (pickupColliders[i].transform.parent.GetComponent<CurrencyManager>())
 			{
-				CurrencyManager component3 = array2[j].transform.parent.GetComponent<CurrencyManager>();
-				component3.DeactivateObject();
+				pickupColliders[i].transform.parent.GetComponent<CurrencyManager>().DeactivateObject();
 			}
 		}
 	}
@@ -789,72 +787,71 @@ public class UiManager : MonoBehaviour
 	/// </summary>
 	private void SSM_Init()
 	{
-		List<SkinScriptableObjectClass> list = new List<SkinScriptableObjectClass>();
+		List<SkinScriptableObjectClass> skinsByID = new List<SkinScriptableObjectClass>();
 		for (int i = 0; i < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; i++)
 		{
-			list.Add(ApplicationManager.instance.ShopManagerScript.AllSkins[i]);
+			skinsByID.Add(ApplicationManager.instance.ShopManagerScript.AllSkins[i]);
 		}
-		list.Sort((SkinScriptableObjectClass p1, SkinScriptableObjectClass p2) => p1.objectID.CompareTo(p2.objectID));
-		ApplicationManager.instance.ShopManagerScript.AllSkins = list.ToArray();
-		for (int j = 0; j < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; j++)
+		skinsByID.Sort((p1, p2) => p1.objectID.CompareTo(p2.objectID));
+		ApplicationManager.instance.ShopManagerScript.AllSkins = skinsByID.ToArray();
+		for (int i = 0; i < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; i++)
 		{
 			// A copy is taken per iteration so each click listener keeps its own SkinID.
-			int _ID = j;
-			int SkinID = ApplicationManager.instance.ShopManagerScript.AllSkins[j].objectID;
-			ApplicationManager.instance.ShopManagerScript.SkinIDToListID.Add(SkinID, _ID);
+			int SkinID = ApplicationManager.instance.ShopManagerScript.AllSkins[i].objectID;
+			ApplicationManager.instance.ShopManagerScript.SkinIDToListID.Add(SkinID, i);
 			// objectWayOfBuying 3 marks a skin that belongs to a pack. These skins get no grid
 			// button of their own, and every later loop skips them.
-			if (ApplicationManager.instance.ShopManagerScript.AllSkins[j].objectWayOfBuying == 3)
+			if (ApplicationManager.instance.ShopManagerScript.AllSkins[i].objectWayOfBuying == 3)
 			{
 				continue;
 			}
-			Button button = UnityEngine.Object.Instantiate(ButtonPrefab).GetComponent<Button>();
-			ApplicationManager.instance.ShopManagerScript.AllSkins[j].SkinButton = button;
+			Button button = Instantiate(ButtonPrefab).GetComponent<Button>();
+			ApplicationManager.instance.ShopManagerScript.AllSkins[i].SkinButton = button;
 			button.onClick.AddListener(delegate
 			{
 				ApplicationManager.instance.ShopManagerScript.SelectSkin(SkinID, false);
 			});
 		}
-		List<PackManager> list2 = new List<PackManager>();
-		for (int k = 0; k < ApplicationManager.instance.ShopManagerScript.AllPacks.Length; k++)
+		List<PackManager> packManagers = new List<PackManager>();
+		for (int i = 0; i < ApplicationManager.instance.ShopManagerScript.AllPacks.Length; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(ApplicationManager.instance.ShopManagerScript.AllPacks[k].PackPrefab, SkinSelectionButtonContainer04);
-			list2.Add(gameObject.GetComponent<PackManager>());
+			GameObject packCard = Instantiate(ApplicationManager.instance.ShopManagerScript.AllPacks[i].PackPrefab, SkinSelectionButtonContainer04);
+			packManagers.Add(packCard.GetComponent<PackManager>());
 		}
-		ApplicationManager.instance.ShopManagerScript.AllPackManagers = list2.ToArray();
+		ApplicationManager.instance.ShopManagerScript.AllPackManagers = packManagers.ToArray();
 		ApplicationManager.instance.ShopManagerScript.RegisterPackButtons();
-		List<SkinScriptableObjectClass> list3 = new List<SkinScriptableObjectClass>();
-		for (int l = 0; l < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; l++)
+		List<SkinScriptableObjectClass> skinsByValue = new List<SkinScriptableObjectClass>();
+		for (int i = 0; i < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; i++)
 		{
-			list3.Add(ApplicationManager.instance.ShopManagerScript.AllSkins[l]);
+			skinsByValue.Add(ApplicationManager.instance.ShopManagerScript.AllSkins[i]);
 		}
 		// Sorting by objectWayOfBuyingValue sets the order in which buttons join their containers,
 		// so each tab lists its skins by price or count, lowest first.
-		list3.Sort((SkinScriptableObjectClass p1, SkinScriptableObjectClass p2) => p1.objectWayOfBuyingValue.CompareTo(p2.objectWayOfBuyingValue));
-		for (int m = 0; m < list3.Count; m++)
+		skinsByValue.Sort((p1, p2) => p1.objectWayOfBuyingValue.CompareTo(p2.objectWayOfBuyingValue));
+		for (int i = 0; i < skinsByValue.Count; i++)
 		{
-			if (list3[m].objectWayOfBuying == 3)
+			if (skinsByValue[i].objectWayOfBuying == 3)
 			{
 				continue;
 			}
 			// Buying mode picks the tab: 0 goes to container 01, 1 to 02 and 2 to 03.
-			if (list3[m].objectWayOfBuying == 2)
+			if (skinsByValue[i].objectWayOfBuying == 2)
 			{
-				list3[m].SkinButton.transform.SetParent(SkinSelectionButtonContainer03);
+				skinsByValue[i].SkinButton.transform.SetParent(SkinSelectionButtonContainer03);
 			}
-			else if (list3[m].objectWayOfBuying == 1)
+			else if (skinsByValue[i].objectWayOfBuying == 1)
 			{
-				list3[m].SkinButton.transform.SetParent(SkinSelectionButtonContainer02);
+				skinsByValue[i].SkinButton.transform.SetParent(SkinSelectionButtonContainer02);
 			}
-			else if (list3[m].objectWayOfBuying == 0)
+			else if (skinsByValue[i].objectWayOfBuying == 0)
 			{
-				list3[m].SkinButton.transform.SetParent(SkinSelectionButtonContainer01);
+				skinsByValue[i].SkinButton.transform.SetParent(SkinSelectionButtonContainer01);
 			}
 			else
 			{
-				UnityEngine.MonoBehaviour.print("Incorrect object way of buying.");
+				print("Incorrect object way of buying.");
 			}
-			list3[m].SkinButton.transform.localScale = Vector3.one;
+			skinsByValue[i].SkinButton.transform.localScale = Vector3.one;
 		}
 		// Container 01's grid settings are the reference for sizing and scrolling all grid tabs.
 		// The others are assumed to share its constraint.
@@ -863,16 +860,15 @@ public class UiManager : MonoBehaviour
 		SetRectransformSizeForGridLayout(SkinSelectionButtonContainer02);
 		SetRectransformSizeForGridLayout(SkinSelectionButtonContainer03);
 		SetRectransformSizeForHorizontalLayout(SkinSelectionButtonContainer04);
-		for (int n = 0; n < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; n++)
+		for (int i = 0; i < ApplicationManager.instance.ShopManagerScript.AllSkins.Length; i++)
 		{
-			int _ID = n;
-			if (ApplicationManager.instance.ShopManagerScript.SkinUnlocked.Contains(ApplicationManager.instance.ShopManagerScript.AllSkins[n].objectID))
+			if (ApplicationManager.instance.ShopManagerScript.SkinUnlocked.Contains(ApplicationManager.instance.ShopManagerScript.AllSkins[i].objectID))
 			{
-				SkinUnlocked(_ID);
+				SkinUnlocked(i);
 			}
 			else
 			{
-				SkinLocked(_ID);
+				SkinLocked(i);
 			}
 		}
 	}
@@ -884,23 +880,23 @@ public class UiManager : MonoBehaviour
 	/// </summary>
 	private void SetRectransformSizeForGridLayout(RectTransform Target)
 	{
-		GridLayoutGroup component = Target.GetComponent<GridLayoutGroup>();
+		GridLayoutGroup grid = Target.GetComponent<GridLayoutGroup>();
 		if (BaseForSkinUi.constraint == GridLayoutGroup.Constraint.FixedRowCount)
 		{
-			Target.sizeDelta = new Vector2(Mathf.Ceil((float)Target.childCount / (float)component.constraintCount) * (component.cellSize.x + component.spacing.x) + component.spacing.x, Target.sizeDelta.y);
+			Target.sizeDelta = new Vector2(Mathf.Ceil((float)Target.childCount / grid.constraintCount) * (grid.cellSize.x + grid.spacing.x) + grid.spacing.x, Target.sizeDelta.y);
 		}
 		else
 		{
-			Target.sizeDelta = new Vector2(Target.sizeDelta.x, Mathf.Ceil((float)Target.childCount / (float)component.constraintCount) * (component.cellSize.y + component.spacing.y) + component.spacing.y);
+			Target.sizeDelta = new Vector2(Target.sizeDelta.x, Mathf.Ceil((float)Target.childCount / grid.constraintCount) * (grid.cellSize.y + grid.spacing.y) + grid.spacing.y);
 		}
 	}
 
 	private void SetRectransformSizeForHorizontalLayout(RectTransform Target)
 	{
-		HorizontalLayoutGroup component = Target.GetComponent<HorizontalLayoutGroup>();
+		HorizontalLayoutGroup layout = Target.GetComponent<HorizontalLayoutGroup>();
 		// Each pack card is assumed to be 970 units wide. Three packs with spacing 30 and padding
 		// 0 give 3 × 970 + 3 × 30 = 3000.
-		Target.sizeDelta = new Vector2((float)Target.childCount * 970f + (float)Target.childCount * component.spacing + component.padding.left + component.padding.right, Target.sizeDelta.y);
+		Target.sizeDelta = new Vector2(Target.childCount * 970f + Target.childCount * layout.spacing + layout.padding.left + layout.padding.right, Target.sizeDelta.y);
 	}
 
 	private void SSM_GoToCurrencySkin()
@@ -919,7 +915,7 @@ public class UiManager : MonoBehaviour
 			SSM_GoToPacksButton.image.color = PanelUnselectedColor;
 			// Moves the container by its full computed width, matching the size set in
 			// SetRectransformSizeForGridLayout.
-			SkinSelectionButtonContainer01.anchoredPosition = new Vector2(Mathf.Ceil((float)SkinSelectionButtonContainer01.childCount / (float)BaseForSkinUi.constraintCount) * (BaseForSkinUi.cellSize.x + BaseForSkinUi.spacing.x) + BaseForSkinUi.spacing.x, 0f);
+			SkinSelectionButtonContainer01.anchoredPosition = new Vector2(Mathf.Ceil((float)SkinSelectionButtonContainer01.childCount / BaseForSkinUi.constraintCount) * (BaseForSkinUi.cellSize.x + BaseForSkinUi.spacing.x) + BaseForSkinUi.spacing.x, 0f);
 		}
 	}
 
@@ -937,7 +933,7 @@ public class UiManager : MonoBehaviour
 			SSM_GoToVideosSkinsButton.image.color = PanelSelectedColor;
 			SSM_GoToChallengesSkinsButton.image.color = PanelUnselectedColor;
 			SSM_GoToPacksButton.image.color = PanelUnselectedColor;
-			SkinSelectionButtonContainer02.anchoredPosition = new Vector2(Mathf.Ceil((float)SkinSelectionButtonContainer02.childCount / (float)BaseForSkinUi.constraintCount) * (BaseForSkinUi.cellSize.x + BaseForSkinUi.spacing.x) + BaseForSkinUi.spacing.x, 0f);
+			SkinSelectionButtonContainer02.anchoredPosition = new Vector2(Mathf.Ceil((float)SkinSelectionButtonContainer02.childCount / BaseForSkinUi.constraintCount) * (BaseForSkinUi.cellSize.x + BaseForSkinUi.spacing.x) + BaseForSkinUi.spacing.x, 0f);
 		}
 	}
 
@@ -955,7 +951,7 @@ public class UiManager : MonoBehaviour
 			SSM_GoToVideosSkinsButton.image.color = PanelUnselectedColor;
 			SSM_GoToChallengesSkinsButton.image.color = PanelSelectedColor;
 			SSM_GoToPacksButton.image.color = PanelUnselectedColor;
-			SkinSelectionButtonContainer03.anchoredPosition = new Vector2(Mathf.Ceil((float)SkinSelectionButtonContainer03.childCount / (float)BaseForSkinUi.constraintCount) * (BaseForSkinUi.cellSize.x + BaseForSkinUi.spacing.x) + BaseForSkinUi.spacing.x, 0f);
+			SkinSelectionButtonContainer03.anchoredPosition = new Vector2(Mathf.Ceil((float)SkinSelectionButtonContainer03.childCount / BaseForSkinUi.constraintCount) * (BaseForSkinUi.cellSize.x + BaseForSkinUi.spacing.x) + BaseForSkinUi.spacing.x, 0f);
 		}
 	}
 
@@ -1035,7 +1031,7 @@ public class UiManager : MonoBehaviour
 			FireBaseManager.IAPStart("FantasyPack");
 			break;
 		default:
-			UnityEngine.MonoBehaviour.print("Incorrect intelligence level.");
+			print("Incorrect intelligence level.");
 			break;
 		}
 	}
@@ -1044,12 +1040,12 @@ public class UiManager : MonoBehaviour
 	{
 		SoundManager.instance.PlayUIConfirm();
 		int placeInList = ApplicationManager.instance.ShopManagerScript.GetPlaceInList(ApplicationManager.instance.ShopManagerScript.ActualSkinSelected);
-		SkinScriptableObjectClass skinScriptableObjectClass = ApplicationManager.instance.ShopManagerScript.AllSkins[placeInList];
+		SkinScriptableObjectClass skin = ApplicationManager.instance.ShopManagerScript.AllSkins[placeInList];
 		// The cost is taken before the unlock so the balance never drops below zero. A skin
 		// costing 300 against a balance of 250 only shows a notification.
-		if (ApplicationManager.instance.SoftCurrency >= skinScriptableObjectClass.objectWayOfBuyingValue)
+		if (ApplicationManager.instance.SoftCurrency >= skin.objectWayOfBuyingValue)
 		{
-			ApplicationManager.instance.CurrencyUp(-skinScriptableObjectClass.objectWayOfBuyingValue);
+			ApplicationManager.instance.CurrencyUp(-skin.objectWayOfBuyingValue);
 			ApplicationManager.instance.ShopManagerScript.UnlockSkin(ApplicationManager.instance.ShopManagerScript.ActualSkinSelected);
 			ApplicationManager.instance.ShopManagerScript.SkinSelected = ApplicationManager.instance.ShopManagerScript.ActualSkinSelected;
 			SelectFeedback(ApplicationManager.instance.ShopManagerScript.GetPlaceInList(ApplicationManager.instance.ShopManagerScript.ActualSkinSelected), false);
@@ -1124,8 +1120,8 @@ public class UiManager : MonoBehaviour
 	{
 		SoundManager.instance.PlayUIConfirm();
 		ApplicationManager.instance.PlayerScript.ShopCamera.gameObject.SetActive(true);
-		Vector3 a = ApplicationManager.instance.PlayerScript.transform.position - ApplicationManager.instance.PlayerScript.OrbitingPlanet.transform.position;
-		ApplicationManager.instance.PlayerScript.transform.position = Vector3.one * 1000f + a;
+		Vector3 offset = ApplicationManager.instance.PlayerScript.transform.position - ApplicationManager.instance.PlayerScript.OrbitingPlanet.transform.position;
+		ApplicationManager.instance.PlayerScript.transform.position = Vector3.one * 1000f + offset;
 		ApplicationManager.instance.PlayerScript.OrbitingPlanet.transform.position = Vector3.one * 1000f;
 		ApplicationManager.instance.PlayerScript.MovementSpeedActual = 4f;
 		ApplicationManager.instance.PlayerScript.ActualSkin.StopAllFxs();
@@ -1142,8 +1138,8 @@ public class UiManager : MonoBehaviour
 		SoundManager.instance.PlayUiCancel();
 		ApplicationManager.instance.PlayerScript.ShopCamera.gameObject.SetActive(false);
 		// The same offset trick brings the player back to the origin with the orbit unchanged.
-		Vector3 a = ApplicationManager.instance.PlayerScript.transform.position - ApplicationManager.instance.PlayerScript.OrbitingPlanet.transform.position;
-		ApplicationManager.instance.PlayerScript.transform.position = Vector3.zero + a;
+		Vector3 offset = ApplicationManager.instance.PlayerScript.transform.position - ApplicationManager.instance.PlayerScript.OrbitingPlanet.transform.position;
+		ApplicationManager.instance.PlayerScript.transform.position = Vector3.zero + offset;
 		ApplicationManager.instance.PlayerScript.OrbitingPlanet.transform.position = Vector3.zero;
 		ApplicationManager.instance.PlayerScript.MovementSpeedActual = ApplicationManager.instance.PlayerScript.PlayerSpeedConstante;
 		ApplicationManager.instance.PlayerScript.ActualSkin.StopAllFxs();
@@ -1591,7 +1587,7 @@ public class UiManager : MonoBehaviour
 			// The threshold is BestoScorePercentageBeforeSaving multiplied by ScoreBest with no
 			// division. With a value of 1 and a best of 200, the offer needs a score of 200 or
 			// more. hasBeenRescued limits the offer to one per run.
-			if (!hasBeenRescued && ApplicationManager.instance.ScoreActual >= (float)(BestoScorePercentageBeforeSaving * ApplicationManager.instance.ScoreBest))
+			if (!hasBeenRescued && ApplicationManager.instance.ScoreActual >= BestoScorePercentageBeforeSaving * ApplicationManager.instance.ScoreBest)
 			{
 				hasBeenRescued = true;
 				FireBaseManager.GameplayBeforeRevive(ApplicationManager.instance.ShopManagerScript.AllSkins[ApplicationManager.instance.ShopManagerScript.GetPlaceInList(ApplicationManager.instance.ShopManagerScript.ActualSkinSelected)].name, ApplicationManager.instance.ShopManagerScript.ActualSkinSelected, (int)ApplicationManager.instance.ScoreActual, ApplicationManager.instance.starCollected, ApplicationManager.instance.roundDuration, ApplicationManager.instance.CurrencyCollected, ApplicationManager.instance.satelliteOrbited);
@@ -1679,7 +1675,7 @@ public class UiManager : MonoBehaviour
 	{
 		while (SM_Timer.fillAmount > 0f && !SecondChanceTaken && !notSkipped)
 		{
-			SM_Timer.fillAmount -= Time.deltaTime * (float)speedTimer * 0.2f;
+			SM_Timer.fillAmount -= Time.deltaTime * speedTimer * 0.2f;
 			yield return null;
 		}
 		// Taking the video or pressing "no thanks" already sends the player down their own path.
@@ -1713,35 +1709,34 @@ public class UiManager : MonoBehaviour
 	private void RepositionUI()
 	{
 		MM_NoAd.gameObject.SetActive(!ApplicationManager.instance.NoAdsValue);
-		float num = 130f;
-		float num2 = 10f;
-		float num3 = 0f;
-		num *= (float)Screen.height / 1920f;
-		num2 *= (float)Screen.height / 1920f;
+		float buttonsShift = 130f;
+		float panelsShift = 10f;
+		buttonsShift *= Screen.height / 1920f;
+		panelsShift *= Screen.height / 1920f;
 		if (ApplicationManager.instance.NoAdsValue)
 		{
-			MM_ButtonsHolder.transform.localPosition -= Vector3.up * (num + num3);
-			SSM_UnlockSkinChallengeContainer.transform.localPosition -= Vector3.up * num;
-			SSM_UnlockSkinCurrencyContainer.transform.localPosition -= Vector3.up * num;
-			SSM_UnlockSkinVideoContainer.transform.localPosition -= Vector3.up * num;
-			SSM_UnlockPackContainer.transform.localPosition -= Vector3.up * num;
-			SkinSelectionPanel01.gameObject.transform.localPosition -= Vector3.up * num2;
-			SkinSelectionPanel02.gameObject.transform.localPosition -= Vector3.up * num2;
-			SkinSelectionPanel03.gameObject.transform.localPosition -= Vector3.up * num2;
-			SkinSelectionPanel04.gameObject.transform.localPosition -= Vector3.up * num2;
+			MM_ButtonsHolder.transform.localPosition -= Vector3.up * buttonsShift;
+			SSM_UnlockSkinChallengeContainer.transform.localPosition -= Vector3.up * buttonsShift;
+			SSM_UnlockSkinCurrencyContainer.transform.localPosition -= Vector3.up * buttonsShift;
+			SSM_UnlockSkinVideoContainer.transform.localPosition -= Vector3.up * buttonsShift;
+			SSM_UnlockPackContainer.transform.localPosition -= Vector3.up * buttonsShift;
+			SkinSelectionPanel01.gameObject.transform.localPosition -= Vector3.up * panelsShift;
+			SkinSelectionPanel02.gameObject.transform.localPosition -= Vector3.up * panelsShift;
+			SkinSelectionPanel03.gameObject.transform.localPosition -= Vector3.up * panelsShift;
+			SkinSelectionPanel04.gameObject.transform.localPosition -= Vector3.up * panelsShift;
 			XMediateManager.Instance.banner.Destroy();
 		}
 		else
 		{
-			MM_ButtonsHolder.transform.localPosition += Vector3.up * (num + num3);
-			SSM_UnlockSkinChallengeContainer.transform.localPosition += Vector3.up * num;
-			SSM_UnlockSkinCurrencyContainer.transform.localPosition += Vector3.up * num;
-			SSM_UnlockSkinVideoContainer.transform.localPosition += Vector3.up * num;
-			SSM_UnlockPackContainer.transform.localPosition += Vector3.up * num;
-			SkinSelectionPanel01.gameObject.transform.localPosition += Vector3.up * num2;
-			SkinSelectionPanel02.gameObject.transform.localPosition += Vector3.up * num2;
-			SkinSelectionPanel03.gameObject.transform.localPosition += Vector3.up * num2;
-			SkinSelectionPanel04.gameObject.transform.localPosition += Vector3.up * num2;
+			MM_ButtonsHolder.transform.localPosition += Vector3.up * buttonsShift;
+			SSM_UnlockSkinChallengeContainer.transform.localPosition += Vector3.up * buttonsShift;
+			SSM_UnlockSkinCurrencyContainer.transform.localPosition += Vector3.up * buttonsShift;
+			SSM_UnlockSkinVideoContainer.transform.localPosition += Vector3.up * buttonsShift;
+			SSM_UnlockPackContainer.transform.localPosition += Vector3.up * buttonsShift;
+			SkinSelectionPanel01.gameObject.transform.localPosition += Vector3.up * panelsShift;
+			SkinSelectionPanel02.gameObject.transform.localPosition += Vector3.up * panelsShift;
+			SkinSelectionPanel03.gameObject.transform.localPosition += Vector3.up * panelsShift;
+			SkinSelectionPanel04.gameObject.transform.localPosition += Vector3.up * panelsShift;
 			XMediateManager.Instance.RequestFullScreen();
 			if (userSeeTUPP)
 			{

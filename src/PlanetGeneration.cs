@@ -142,13 +142,12 @@ public class PlanetGeneration : MonoBehaviour
         List<Prop> _PropsList = new List<Prop>();
         for (int i = 0; i < PositionToCheck.Length; i++)
         {
-            int index = i;
             // The prop pool reuses the collectible prefab's rotation.
             if (PropsPool.TryGetNextObject(PositionToCheck[i].Coordinate * GridSize, CollectiblePrefab.transform.rotation, out GameObject _goProp))
             {
                 Prop prop = new Prop
                 {
-                    ActualPosition = index,
+                    ActualPosition = i,
                     PropRenderer = _goProp.GetComponent<SpriteRenderer>()
                 };
                 prop.PropRenderer.transform.position += PropOffset;
@@ -228,8 +227,7 @@ public class PlanetGeneration : MonoBehaviour
             }            
             SetPlanetVariables(_planetManager);
             SetColor(_planetManager);
-            // The result is the same PlanetManager held in _planetManager.
-            return _planet.GetComponent<PlanetManager>();
+            return _planetManager;
         }
         return null;
     }
@@ -250,7 +248,7 @@ public class PlanetGeneration : MonoBehaviour
                 _planetManager = _planet.GetComponent<PlanetManager>();
                 // This size is overwritten at once by the one set just below.
                 _planetManager.SetPlanetSize(Random.Range(planetSizeMin, planetSizeMax));
-                _planet.GetComponent<PlanetManager>().SetPlanetSize(size);                
+                _planetManager.SetPlanetSize(size);                
                 SetPlanetVariables(_planetManager);
                 SetColor(_planetManager);
                 GenerateAroundPlanet(_planetManager);
@@ -358,8 +356,8 @@ public class PlanetGeneration : MonoBehaviour
                 _go.transform.position = PlanetScript.transform.position;
                 // Spreads items evenly around the planet: 4 items sit at 0, 90, 180 and 270
                 // degrees, each 1.5 planet sizes out.
-                _go.transform.transform.Rotate(0f, 0f, 360f / totalNumber * i);
-                _go.transform.transform.position += _go.transform.right * (PlanetScript.Size*1.5f);
+                _go.transform.Rotate(0f, 0f, 360f / totalNumber * i);
+                _go.transform.position += _go.transform.right * (PlanetScript.Size*1.5f);
             }
         }
     }
@@ -427,20 +425,20 @@ public class PlanetGeneration : MonoBehaviour
     /// </summary>
     Vector3 SetElementPosition(float Zone, Vector3 originPosition, LayerMask LayerToCheck)
     {
-        bool _a = true;
+        bool searching = true;
         Vector3 _possiblePosition = Vector3.zero;
         int index = 0;
-        while (_a)
+        while (searching)
         {
             Vector3 _position = originPosition + new Vector3(Random.Range(-Zone, Zone), Random.Range(-Zone, Zone));
 
             if (!Physics2D.OverlapCircle(_position, planetDetectionZone, LayerToCheck))
             {
                 _possiblePosition = _position;
-                _a = false;
+                searching = false;
             }
             index++;
-            if (_a && index > 10)
+            if (searching && index > 10)
             {
                 return SendAwayVector;
             }
@@ -467,7 +465,6 @@ public class PlanetGeneration : MonoBehaviour
         // player where it stands.
         for (int i = 0; i < PositionToCheck.Length; i++)
         {
-            int _a = i;
             for (int j = 0; j < Props.Length; j++)
             {
                 if (Props[j].ActualPosition != -1) { continue; }
@@ -475,7 +472,7 @@ public class PlanetGeneration : MonoBehaviour
                 Vector2 _posProp = new Vector2(Mathf.Ceil(Props[j].PropRenderer.transform.position.x / GridSize), Mathf.Ceil(Props[j].PropRenderer.transform.position.y / GridSize));
                 if (PositionToCheck[i].Coordinate + _v == _posProp)
                 {
-                    Props[j].ActualPosition = _a;
+                    Props[j].ActualPosition = i;
                     PositionToCheck[i].PropOccupyingPosition = Props[j];
                     break;
                 }
@@ -486,11 +483,10 @@ public class PlanetGeneration : MonoBehaviour
         for (int i = 0; i < PositionToCheck.Length; i++)
         {
             if (PositionToCheck[i].PropOccupyingPosition != null) { continue; }
-            int j = i;
             for (int k = 0; k < Props.Length; k++)
             {                
                 if (Props[k].ActualPosition != -1) { continue; }
-                Props[k].ActualPosition = j;
+                Props[k].ActualPosition = i;
                 PositionToCheck[i].PropOccupyingPosition = Props[k];
                 CheckForBackgroundSkin(Props[k].PropRenderer);
                 Props[k].PropRenderer.transform.position = PositionToCheck[i].Coordinate * GridSize + _v * GridSize;

@@ -19,7 +19,7 @@ public class ShopManager: MonoBehaviour
     public PackManager[] AllPackManagers;
     public int SkinSelected;
     public int ActualSkinSelected;
-    public System.Collections.Generic.List<int> SkinUnlocked;
+    public List<int> SkinUnlocked;
     /// <summary>
     /// Maps a skin ID to its index in AllSkins. It must hold every ID used, because GetPlaceInList
     /// falls back to 0.
@@ -49,7 +49,7 @@ public class ShopManager: MonoBehaviour
             AllPackManagers[i].PurchaseButton.onClick.AddListener(delegate { ApplicationManager.instance.UiManagerScript.UnlockPackButtonClicked(j); });
             // The third child of the purchase button's parent is the price label; every pack shows
             // "-" unless a case below replaces it.
-            AllPackManagers[i].PurchaseButton.transform.parent.transform.GetChild(2).GetComponent<Text>().text = "-";
+            AllPackManagers[i].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text = "-";
             switch (j)
             {
                 case 2:
@@ -57,11 +57,11 @@ public class ShopManager: MonoBehaviour
                     break;
                 case 1:
                     // Fallback price from the pack data, shown until the store price arrives.
-                    AllPackManagers[i].PurchaseButton.transform.parent.transform.GetChild(2).GetComponent<Text>().text = AllPacks[i].PackPrice +" $";
+                    AllPackManagers[i].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text = AllPacks[i].PackPrice +" $";
                     break;
                 case 0:
                     //Fantasy Pack is available at first
-                    AllPackManagers[i].PurchaseButton.transform.parent.transform.GetChild(2).GetComponent<Text>().text = AllPacks[i].PackPrice + " $";
+                    AllPackManagers[i].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text = AllPacks[i].PackPrice + " $";
                     break;
                 default:
                     print("Incorrect pack number.");
@@ -78,18 +78,17 @@ public class ShopManager: MonoBehaviour
     {
         for(int i = 0 ; i < AllPackManagers.Length; i++)
         {
-            int j = i;
-            switch (j)
+            switch (i)
             {
                 case 2:
                     //Void Pack is not available for now
                     break;
                 case 1:
-                    AllPackManagers[i].PurchaseButton.transform.parent.transform.GetChild(2).GetComponent<Text>().text = ApplicationManager.instance.InAppPurchasingScript.GetSeaWorldPackPrice();
+                    AllPackManagers[i].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text = ApplicationManager.instance.InAppPurchasingScript.GetSeaWorldPackPrice();
                     break;
                 case 0:
                     //Fantasy Pack is available at first
-                    AllPackManagers[i].PurchaseButton.transform.parent.transform.GetChild(2).GetComponent<Text>().text = ApplicationManager.instance.InAppPurchasingScript.GetFantasyPackPrice();
+                    AllPackManagers[i].PurchaseButton.transform.parent.GetChild(2).GetComponent<Text>().text = ApplicationManager.instance.InAppPurchasingScript.GetFantasyPackPrice();
                     break;
                 default:
                     print("Incorrect pack number.");
@@ -306,8 +305,7 @@ public class ShopManager: MonoBehaviour
         //unlocking the skins
         for (int i = 0; i < AllPacks[ID].SkinIDs.Length; i++)
         {
-            int j = i;
-            UnlockSkin(AllPacks[ID].SkinIDs[j]);
+            UnlockSkin(AllPacks[ID].SkinIDs[i]);
         }
 
         // The skin on display is now owned, so it becomes the confirmed selection.

@@ -506,7 +506,7 @@ public class ApplicationManager : MonoBehaviour
 
     public void CreateFx(Vector3 position, FxPool FxPool, Vector3 size)
     {
-        GameObject trail;
+        GameObject fx;
         EZObjectPool usedPool = CollectibleExplosionPool;
 
         switch (FxPool) {
@@ -530,8 +530,8 @@ public class ApplicationManager : MonoBehaviour
                 break;
         }
 
-        usedPool.TryGetNextObject(position, Quaternion.identity, out trail);
-        trail.transform.localScale = new Vector3(size.x, size.y, size.z);
+        usedPool.TryGetNextObject(position, Quaternion.identity, out fx);
+        fx.transform.localScale = new Vector3(size.x, size.y, size.z);
     }
 
 	#endregion

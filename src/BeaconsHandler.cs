@@ -41,21 +41,21 @@ public class BeaconsHandler : MonoBehaviour
     }
     public void CreateBeacon()
     {
-        // Random.Range on ints excludes the upper bound, so i is 1 or 2 and the beacon goes left
+        // Random.Range on ints excludes the upper bound, so side is 1 or 2 and the beacon goes left
         // or right with equal odds.
-        int i = UnityEngine.Random.Range(1, 3);
+        int side = Random.Range(1, 3);
         Vector3 positionToSpawnBeacon;
         // Offsets scale linearly with the level: with min 2, max 4 at level 3, the horizontal
         // offset falls in 6..12.
-        float _f = UnityEngine.Random.Range(HorizontalDistancePerLvlMin * actualLevel, HorizontalDistancePerLvlMax * actualLevel);
-        float _f2 = VerticalDistance + UnityEngine.Random.Range(VerticalDistancePerLvlMin * actualLevel, VerticalDistancePerLvlMax * actualLevel);
-        if (i % 2 == 0)
+        float horizontalOffset = Random.Range(HorizontalDistancePerLvlMin * actualLevel, HorizontalDistancePerLvlMax * actualLevel);
+        float verticalOffset = VerticalDistance + Random.Range(VerticalDistancePerLvlMin * actualLevel, VerticalDistancePerLvlMax * actualLevel);
+        if (side % 2 == 0)
         {
-            positionToSpawnBeacon = ApplicationManager.instance.PlayerScript.transform.position + new Vector3(-_f, _f2, 0f);
+            positionToSpawnBeacon = ApplicationManager.instance.PlayerScript.transform.position + new Vector3(-horizontalOffset, verticalOffset, 0f);
         }
         else
         {
-            positionToSpawnBeacon = ApplicationManager.instance.PlayerScript.transform.position + new Vector3(_f, _f2, 0f);
+            positionToSpawnBeacon = ApplicationManager.instance.PlayerScript.transform.position + new Vector3(horizontalOffset, verticalOffset, 0f);
         }
         // If the pool has no free beacon, BeaconActual keeps pointing at the previous one.
         if (BeaconPool.TryGetNextObject(positionToSpawnBeacon, Quaternion.identity, out GameObject _go))

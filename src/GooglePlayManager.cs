@@ -28,15 +28,15 @@ public class GooglePlayManager : MonoBehaviour
     #region Leaderboards
     public static void SignIn()
     {
-        Social.localUser.Authenticate((bool obj) =>
+        Social.localUser.Authenticate((bool success) =>
         {
-            HasSignedIn(obj);
+            HasSignedIn(success);
         });
     }
 
-    static void HasSignedIn(bool obj)
+    static void HasSignedIn(bool success)
     {
-        if (obj)
+        if (success)
         {
             Debug.LogWarning(" Authentification réussie leaderboard");
         }
@@ -44,7 +44,7 @@ public class GooglePlayManager : MonoBehaviour
         {
             Debug.LogWarning("Authentification ratée leaderboard");
         }
-        signedIn = obj;
+        signedIn = success;
     }
     #endregion
 
@@ -83,18 +83,18 @@ public class GooglePlayManager : MonoBehaviour
         }
         else
         {
-            Social.localUser.Authenticate((bool obj) =>
+            Social.localUser.Authenticate((bool success) =>
             {
-                HasSignedInBeforeLeaderboard(obj);
+                HasSignedInBeforeLeaderboard(success);
             });
         }
 
     }
 
-    static void HasSignedInBeforeLeaderboard(bool obj)
+    static void HasSignedInBeforeLeaderboard(bool success)
     {
-        signedIn = obj;
-        if (obj)
+        signedIn = success;
+        if (success)
         {
             ShowLeaderboardUI();
         }

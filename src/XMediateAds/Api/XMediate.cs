@@ -23,9 +23,9 @@ namespace XMediateAds.Api
         {
             // AddComponent runs Awake at once, so DontDestroyOnLoad applies before Initialize
             // resolves the client.
-            BannerView bannerGameObject = new GameObject("BannerView").AddComponent<BannerView>();
-            bannerGameObject.Initialize(xmBannerType, adPosition);
-            return bannerGameObject;
+            BannerView bannerView = new GameObject("BannerView").AddComponent<BannerView>();
+            bannerView.Initialize(xmBannerType, adPosition);
+            return bannerView;
         }
 
         public static FullscreenAdView createFullscreenAdView()
@@ -37,9 +37,9 @@ namespace XMediateAds.Api
 
         public static RwdVideoView createRewardedAdView()
         {
-            RwdVideoView fullscreenView = new GameObject("RwdVideoView").AddComponent<RwdVideoView>();
-            fullscreenView.initialize();
-            return fullscreenView;
+            RwdVideoView rwdVideoView = new GameObject("RwdVideoView").AddComponent<RwdVideoView>();
+            rwdVideoView.initialize();
+            return rwdVideoView;
         }
     }
 }

@@ -48,7 +48,7 @@ public class PlayerManager : MonoBehaviour
     protected bool jetPackOn;
     protected bool HappyRotation;
     protected float DistanceFromStart;
-    protected bool ClickIsLeft;
+    protected bool ClickIsRight;
     
     public Camera ShopCamera;
 
@@ -97,10 +97,10 @@ public class PlayerManager : MonoBehaviour
 
             if (jetPackOn)
             {
-                // The names are swapped here: a press on the right half of the screen sets
-                // ClickIsLeft, which gives negative power and fires the left-side effect.
-                if (Input.mousePosition.x > Screen.width / 2f) ClickIsLeft = true;
-                else ClickIsLeft = false;
+                // A press on the right half of the screen gives negative power and fires the
+                // left-side effect.
+                if (Input.mousePosition.x > Screen.width / 2f) ClickIsRight = true;
+                else ClickIsRight = false;
 
                 if (FuelReserve > 0)
                 {
@@ -108,7 +108,7 @@ public class PlayerManager : MonoBehaviour
                     SoundManager.instance.CheckPlayJetpackStrong();
                     SoundManager.instance.CheckStopJetpackLow();
 
-                    if (ClickIsLeft)
+                    if (ClickIsRight)
                     {
                         ApplicationManager.instance.UiManagerScript.DoneRightThrusterTuto();
 
@@ -136,7 +136,7 @@ public class PlayerManager : MonoBehaviour
                     SoundManager.instance.CheckPlayJetpackLow();
                     SoundManager.instance.CheckStopJetpackStrong();
 
-                    if (ClickIsLeft)
+                    if (ClickIsRight)
                     {
                         // With an empty tank the thrusters still work, but at LowBoosterMultipler
                         // of their full power.
@@ -530,8 +530,8 @@ public class PlayerManager : MonoBehaviour
         // Cleared last, because the beacon check above still reads the planet.
         orbitingPlanet = null;
 
-        DG.Tweening.DOTween.Kill("PlayerLanding");
-        DG.Tweening.DOTween.Kill("PlayerSizeReturn");
+        DOTween.Kill("PlayerLanding");
+        DOTween.Kill("PlayerSizeReturn");
         transform.DOScale(TakeOffDeformation, TimeDeformation*0.35f).SetId("PlayerTakeOff").OnComplete(ReturnToOriginalSizeLaunch).SetEase(Ease.OutCirc);
 
         ApplicationManager.instance.TakeOffFx.transform.position = transform.position;
@@ -712,7 +712,7 @@ public class PlayerManager : MonoBehaviour
     float AngleForCircumference(float Distance)
     {
 
-        return 360 * (Distance / (2 * orbitingPlanet.Size * 3.14159265359f));
+        return 360 * (Distance / (2 * orbitingPlanet.Size * Mathf.PI));
 
     }
 

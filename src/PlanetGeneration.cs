@@ -449,7 +449,7 @@ public class PlanetGeneration : MonoBehaviour
     public void CheckBackgroundElementGeneration(Vector2 position)
     {      
         // Cell index of the player, rounded up: with GridSize 10, x 15 gives cell 2.
-        Vector2 _v = new Vector2(Mathf.Ceil(position.x / GridSize), Mathf.Ceil(position.y / GridSize));
+        Vector2 _playerCell = new Vector2(Mathf.Ceil(position.x / GridSize), Mathf.Ceil(position.y / GridSize));
 
         //Reset Prop and PropPosition
         for (int k = 0; k < Props.Length; k++)
@@ -470,7 +470,7 @@ public class PlanetGeneration : MonoBehaviour
                 if (Props[j].ActualPosition != -1) { continue; }
 
                 Vector2 _posProp = new Vector2(Mathf.Ceil(Props[j].PropRenderer.transform.position.x / GridSize), Mathf.Ceil(Props[j].PropRenderer.transform.position.y / GridSize));
-                if (PositionToCheck[i].Coordinate + _v == _posProp)
+                if (PositionToCheck[i].Coordinate + _playerCell == _posProp)
                 {
                     Props[j].ActualPosition = i;
                     PositionToCheck[i].PropOccupyingPosition = Props[j];
@@ -489,7 +489,7 @@ public class PlanetGeneration : MonoBehaviour
                 Props[k].ActualPosition = i;
                 PositionToCheck[i].PropOccupyingPosition = Props[k];
                 CheckForBackgroundSkin(Props[k].PropRenderer);
-                Props[k].PropRenderer.transform.position = PositionToCheck[i].Coordinate * GridSize + _v * GridSize;
+                Props[k].PropRenderer.transform.position = PositionToCheck[i].Coordinate * GridSize + _playerCell * GridSize;
                 Props[k].PropRenderer.transform.position += PropOffset;
                 break;
             }
